@@ -132,6 +132,8 @@ namespace Jade_C
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EEPROMForm));
+            components = new System.ComponentModel.Container();
+            tipFileName = new System.Windows.Forms.ToolTip(components);
             grpCreateImage = new System.Windows.Forms.GroupBox();
             chkReserve3 = new System.Windows.Forms.CheckBox();
             butBrowseOut = new System.Windows.Forms.Button();
