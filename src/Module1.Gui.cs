@@ -21,6 +21,8 @@ internal partial class Module1 {
     internal static unsafe hal_api_s* halApi;
     internal static unsafe zlJadeIo_HandleS* evalBoard;
     internal static unsafe __dev_GuiParamS* guiParams;
+    /// <summary>The main window: the clock panels and the log box.</summary>
+    internal static Jade_C.MainForm mainForm;
 
     internal static bool IsDoubleChar(sbyte c) {
         return (c >= '0' && c <= '9') || c == '.' || c == '\b';

@@ -29,6 +29,10 @@ namespace Jade_C {
         public uint loadedBaseFreqHz, loadedNum32, loadedDen32;
         public FrequencyCalcForm(uint baseHz, uint num, uint den) { throw new System.NotImplementedException(); }
     }
+    public partial class MainForm : System.Windows.Forms.Form {
+        /// <summary>Refreshes every input and output clock panel from the HAL.</summary>
+        public void PanelsRefresh() { throw new System.NotImplementedException(); }
+    }
     public class InputRefMonitorForm : System.Windows.Forms.Form {
         public InputRefMonitorForm(int inClkIndex) { throw new System.NotImplementedException(); }
     }
