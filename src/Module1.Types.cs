@@ -42,6 +42,9 @@ internal unsafe struct hal_api_s {
     [FieldOffset(312)] public int dpll_mode;
     [FieldOffset(452)] public int dpll_bandwidth;
     [FieldOffset(456)] public double vco_freq_hz;
+    // The clock whose frequency inverse_cfg is given: 0..2 IC1..IC3, 3..5 OC1..OC3, 6 XA.
+    [FieldOffset(464)] public int inv_clock_sel;
+    [FieldOffset(472)] public double inv_freq_hz;
     [FieldOffset(832)] public long nco_nominal;
     [FieldOffset(840)] public fixed byte regs[2048];
     [FieldOffset(2888)] public int msg_read;
