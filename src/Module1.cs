@@ -662,7 +662,7 @@ internal partial class Module1 {
                         // Addresses 0 to 8 never go into the common block, and only type 1 entries
                         // belong here.
                         if (skip_eedata(address, value) == 0 && type == 1) {
-                            bool writeSingle = runs == 0;
+                            bool writeSingle = true;
                             if (address == 0x40E && lookahead < entryCount) {
                                 // Three entries in a row at 0x40E are packed as one record: two
                                 // header bytes, a count byte, then three value bytes.
@@ -705,6 +705,7 @@ internal partial class Module1 {
                             }
 
                             if (writeSingle) {
+                                runs = 0;
                                 // Plain entry: address high byte, address low byte, value byte.
                                 eeData[index++] = (short)((address >> 8) & 255);
                                 eeData[index++] = (short)(address & 255);
@@ -745,7 +746,7 @@ internal partial class Module1 {
                         int address = *(int*)(entry + 4);
                         short value = *(short*)(entry + 8);
                         if (skip_eedata(address, value) == 0 && type == 1) {
-                            bool checkSingle = runs == 0;
+                            bool checkSingle = true;
                             if (address == 0x40E && lookahead < entryCount) {
                                 if (address == *(int*)(entry + 16) && address == *(int*)(entry + 28)) {
                                     if (runs != 0 && blockCount < 255) {
@@ -791,6 +792,7 @@ internal partial class Module1 {
                             }
 
                             if (checkSingle) {
+                                runs = 0;
                                 if (eeData[index++] != ((address >> 8) & 255)) {
                                     mismatch = 1;
                                 }
@@ -867,7 +869,7 @@ internal partial class Module1 {
                     // Only type 2 entries outside addresses 0 to 8 go through the run logic. Type
                     // 3 entries are handled below whatever their address.
                     if (skip_eedata(address, value) == 0 && type == 2) {
-                        bool writeSingle = runs == 0;
+                        bool writeSingle = true;
                         if (entryIndex + 1 < entryCount) {
                             // A run needs the next entry to be type 2 at the very next address.
                             if (address + 1 == *(int*)(entry + 16) && *(short*)(entry + 12) == 2) {

@@ -10,14 +10,58 @@ public class QueryFormTests
         target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
     }
 
-    [Fact]
-    public void ValuesOutsideTheRangeAreClampedToItsLimits()
+    [Theory]
+    [InlineData(false, "99", 10L)]
+    [InlineData(false, "-3", 1L)]
+    [InlineData(false, "7", 7L)]
+    [InlineData(false, "x", 5L)]
+    [InlineData(true, "A", 10L)]
+    [InlineData(true, "0", 5L)]
+    public void ProcessClampsToTheRangeAndKeepsTheValueOnBadText(bool hex, string text, long expected)
     {
         using (QueryForm form = new QueryForm("Divider", "N", 5, 1, 10))
         {
-            form.queryValTxt.Text = "99";
+            form.showHexChkBx.Checked = hex;
+            form.queryValTxt.Text = text;
             Invoke(form, "queryValTxt_Process", form);
-            Assert.Equal(10L, form.divVal);
+            Assert.Equal(expected, form.divVal);
+        }
+    }
+
+    [Fact]
+    public void HexModeConvertsTheShownValueBothWays()
+    {
+        using (QueryForm form = new QueryForm("Divider", "N", 255, 0, 1000))
+        {
+            form.showHexChkBx.Checked = true;
+            Assert.Equal("FF", form.queryValTxt.Text);
+            form.showHexChkBx.Checked = false;
+            Assert.Equal("255", form.queryValTxt.Text);
+        }
+    }
+
+    [Fact]
+    public void EscapeRestoresTheStoredValue()
+    {
+        using (QueryForm form = new QueryForm("Divider", "N", 12, 0, 100))
+        {
+            form.queryValTxt.Text = "44";
+            Invoke(form, "queryValTxt_KeyDown", form.queryValTxt, new KeyEventArgs(Keys.Escape));
+            Assert.Equal("12", form.queryValTxt.Text);
+            Assert.Equal(12L, form.divVal);
+        }
+    }
+
+    [Theory]
+    [InlineData("initDutBtn_Click", 0L)]
+    [InlineData("writeDutBtn_Click", 1L)]
+    [InlineData("readDutBtn_Click", 2L)]
+    public void ActionButtonsReturnTheirCodes(string handler, long code)
+    {
+        using (QueryForm form = new QueryForm("Connect", null, 7, 0, 10))
+        {
+            Invoke(form, handler, form, System.EventArgs.Empty);
+            Assert.Equal(code, form.divVal);
         }
     }
 }
