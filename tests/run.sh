@@ -4,7 +4,8 @@
 set -eu
 cd "$(dirname "$0")/.."
 dotnet build tests/Jade_C.Tests.csproj -nologo -v q
-runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+runner="${packages%/}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 xml=$(mktemp)
 run=(mono "$runner" tests/bin/Debug/net48/Jade_C.Tests.dll -noshadow -parallel none -xml "$xml")
 if [[ -z ${DISPLAY:-} ]]; then run=(xvfb-run -a "${run[@]}"); fi
