@@ -136,6 +136,8 @@ internal partial class Module1 {
         inHalS->dpll_mode = 0;
         inHalS->dpll_ref_sel = 0;
         inHalS->dpll_bandwidth = 0;
+        inHalS->dpll_fb_num = 0u;
+        inHalS->dpll_fb_den = 1u;
         inHalS->vco_freq_hz = 0.0;
         inHalS->nco_nominal = 0L;
         return true;

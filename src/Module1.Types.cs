@@ -45,6 +45,9 @@ internal unsafe struct hal_api_s {
     // The clock whose frequency inverse_cfg is given: 0..2 IC1..IC3, 3..5 OC1..OC3, 6 XA.
     [FieldOffset(464)] public int inv_clock_sel;
     [FieldOffset(472)] public double inv_freq_hz;
+    // The DPLL's feedback ratio VCO / phase-detector frequency that calc_hal found.
+    [FieldOffset(480)] public uint dpll_fb_num;
+    [FieldOffset(484)] public uint dpll_fb_den;
     [FieldOffset(832)] public long nco_nominal;
     [FieldOffset(840)] public fixed byte regs[2048];
     [FieldOffset(2888)] public int msg_read;
