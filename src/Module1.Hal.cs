@@ -190,7 +190,10 @@ internal partial class Module1 {
 
         if (p0->msg_write + length + 1 > size && p0->msg_read > 0) {
             int unread = p0->msg_write - p0->msg_read;
-            Buffer.MemoryCopy(p0->msgs + p0->msg_read, p0->msgs, size, unread);
+            for (int index = 0; index < unread; index++) {
+                p0->msgs[index] = p0->msgs[p0->msg_read + index];
+            }
+
             p0->msg_read = 0;
             p0->msg_write = unread;
         }

@@ -83,10 +83,11 @@ public unsafe class HalTests
         Module1.put_msg(hal, "first");
         Module1.put_msg(hal, "second");
         Assert.Equal(new[] { "first", "second" }, Messages(hal));
-        // A long run of messages: the read ones make room for the new.
-        for (int i = 0; i < 1000; i++) {
+        // A long run of messages, one always waiting: the read ones make room for the new.
+        Module1.put_msg(hal, "message 0");
+        for (int i = 1; i < 1000; i++) {
             Module1.put_msg(hal, "message " + i);
-            Assert.Equal("message " + i, new string(Module1.get_msg(hal)));
+            Assert.Equal("message " + (i - 1), new string(Module1.get_msg(hal)));
         }
         FreeHal(hal);
     }
