@@ -1025,20 +1025,20 @@ internal partial class Module1 {
             status = 1u;
         }
         else {
-            void* channelB = *(void**)((nint)evalHandle + 8);
+            void* channelB = (void*)*(int*)((nint)evalHandle + 8);
             if (channelB != null) {
                 status = FT_Close(channelB);
                 if (status == 0u) {
-                    *(void**)((nint)evalHandle + 8) = null;
+                    *(int*)((nint)evalHandle + 8) = 0;
                 }
             }
 
             if (status == 0u) {
-                void* channelA = *(void**)evalHandle;
+                void* channelA = (void*)*(int*)evalHandle;
                 if (channelA != null) {
                     status = FT_Close(channelA);
                     if (status == 0u) {
-                        *(void**)evalHandle = null;
+                        *(int*)evalHandle = 0;
                     }
                 }
             }

@@ -1,0 +1,360 @@
+/*
+ * Stand-in for the FTDI D2XX library (ftd2xx.dll / libftd2xx.so) and for the evaluation board
+ * behind its two-channel USB bridge. No board is attached to these machines, so this library plays
+ * both: it answers the FT_* calls the program makes and the subset of MPSSE commands its channel
+ * code sends (0x80/0x81 low-byte pins, 0x82/0x83 high-byte pins, 0x11 bytes out, 0x20/0x24 bytes
+ * in, 0x86 clock divisor, 0x87 send immediate, 0x84/0x85/0x8A/0x8B/0x8C/0x8D/0x97 no-ops; any
+ * other command answers 0xFA and the command, as the chip does).
+ *
+ * Behind channel A's SPI (CS = low-byte pin 3) sits either the DUT or the board's SPI EEPROM,
+ * chosen by channel B's high-byte pin 4 (high: DUT, low: EEPROM).
+ *  - DUT: 2048 registers, starting from the defaults in RegisterMap.txt (read from this library's
+ *    own folder). SPI frame: command, address high, address low, data...; 0x02 register write,
+ *    0x03 register read (11-bit address, auto-increment), 0x0A/0x0B write/read the DUT's own
+ *    EEPROM (64 KB). Writing 1 to bit 0 of register 0x700 runs a phase measurement (see
+ *    dut_phase_measure).
+ *  - Board EEPROM: 64 KB, 256-byte pages: 0x05 status (bit 1 write-enable latch), 0x06 write
+ *    enable, 0x04 write disable, 0x03 read, 0x02 page write (wraps within its page), 0xC7 chip
+ *    erase. Writes and erase need the latch and clear it when CS rises.
+ * Unconnected input pins read high. All state lives in memory for the life of the process.
+ */
+#define _GNU_SOURCE
+#include <dlfcn.h>
+#include <stdio.h>
+#include <stdlib.h>
+#include <string.h>
+
+#define NUM_CHANNELS 2
+#define REG_COUNT 2048
+#define EE_SIZE 65536
+#define EE_PAGE 256
+#define CS_PIN 0x08
+#define BUS_DUT_PIN 0x10
+
+enum { FT_OK, FT_INVALID_HANDLE, FT_DEVICE_NOT_FOUND, FT_DEVICE_NOT_OPENED, FT_IO_ERROR,
+       FT_INSUFFICIENT_RESOURCES, FT_INVALID_PARAMETER };
+
+typedef struct {
+    int open, mpsse;
+    unsigned char lowVal, lowDir, highVal, highDir;
+    unsigned short divisor;
+    unsigned char rx[65536 + 16];   /* bytes waiting for FT_Read */
+    unsigned int rxCount;
+    unsigned char spi[8];           /* first bytes of the current SPI frame */
+    unsigned int spiCount;          /* bytes clocked since CS fell */
+    int toEeprom;                   /* the frame's target, fixed when CS fell */
+} channel_t;
+
+static channel_t chans[NUM_CHANNELS];
+static unsigned char dutRegs[REG_COUNT];
+static unsigned char dutEeprom[EE_SIZE];
+static unsigned char brdEeprom[EE_SIZE];
+static int brdWel, loaded;
+
+/* Register defaults: "address name tab default ..." lines (hex), '#' starts a comment. */
+static void load_defaults(void)
+{
+    Dl_info info;
+    char path[4096], line[1024];
+    FILE *f;
+    loaded = 1;
+    memset(dutEeprom, 0xFF, sizeof dutEeprom);
+    memset(brdEeprom, 0xFF, sizeof brdEeprom);
+    if (!dladdr((void *)load_defaults, &info) || !info.dli_fname)
+        return;
+    snprintf(path, sizeof path, "%s", info.dli_fname);
+    char *slash = strrchr(path, '/');
+    snprintf(slash ? slash + 1 : path, sizeof path - (slash ? slash + 1 - path : 0), "RegisterMap.txt");
+    if (!(f = fopen(path, "r")))
+        return;
+    while (fgets(line, sizeof line, f)) {
+        char name[256], tab[64], def[64];
+        char *hash = strchr(line, '#');
+        unsigned long addr;
+        if (hash)
+            *hash = 0;
+        if (sscanf(line, "%lx %255s %63s %63s", &addr, name, tab, def) == 4 && addr < REG_COUNT)
+            dutRegs[addr] = (unsigned char)strtoul(def, NULL, 16);
+    }
+    fclose(f);
+}
+
+static channel_t *chan_of(void *h)
+{
+    unsigned long i = (unsigned long)h;
+    return (i >= 1 && i <= NUM_CHANNELS && chans[i - 1].open) ? &chans[i - 1] : NULL;
+}
+
+/*
+ * The phase measurement block (registers 0x700..0x707): 0x700 control (bit 0 start, bit 1 reset,
+ * bit 2 invert A, bit 3 invert B, bit 7 done), 0x701 select (bits 2..0 signal A, bits 6..4
+ * signal B: 0..2 IC1..IC3, 3..5 OC1..OC3), 0x702 time base (bits 1..0: 1, 2, 4 or 8 ns),
+ * 0x703/0x704 result (signed 16-bit count of time-base ticks, high byte first), 0x705..0x707 the
+ * clock skew (ns) and half periods (ns) the model reads: each clock's phase is its index times the
+ * skew register 0x705 plus its own delay register (0x708 + index); an inverted clock is shifted by
+ * half a period, 0x706 + (index >= 3) giving the input and output half periods.
+ */
+static void dut_phase_measure(void)
+{
+    unsigned char ctrl = dutRegs[0x700], sel = dutRegs[0x701];
+    int a = sel & 7, b = (sel >> 4) & 7;
+    int tick = 1 << (dutRegs[0x702] & 3);
+    if (ctrl & 2) {
+        dutRegs[0x703] = dutRegs[0x704] = 0;
+        dutRegs[0x700] = 0;
+        return;
+    }
+    if (!(ctrl & 1))
+        return;
+    int phaseA = a * dutRegs[0x705] + dutRegs[0x708 + (a % 6)] + ((ctrl & 4) ? dutRegs[0x706 + (a >= 3)] : 0);
+    int phaseB = b * dutRegs[0x705] + dutRegs[0x708 + (b % 6)] + ((ctrl & 8) ? dutRegs[0x706 + (b >= 3)] : 0);
+    int count = (phaseB - phaseA) / tick;
+    dutRegs[0x703] = (unsigned char)((unsigned)count >> 8);
+    dutRegs[0x704] = (unsigned char)count;
+    dutRegs[0x700] = (unsigned char)((ctrl & ~1) | 0x80);
+}
+
+/* One byte clocked on channel A's SPI: mosi goes out, the returned byte comes back. */
+static unsigned char spi_byte(channel_t *c, unsigned char mosi, int isRead)
+{
+    unsigned int n = c->spiCount++;
+    unsigned char miso = 0xFF;
+    if (c != &chans[0])
+        return miso;
+    if (n < sizeof c->spi)
+        c->spi[n] = mosi;
+    unsigned char cmd = c->spi[0];
+    unsigned int addr = (c->spi[1] << 8) | c->spi[2];
+    if (c->toEeprom) {
+        if (cmd == 0x05 && n >= 1)
+            miso = (unsigned char)(brdWel << 1);
+        else if (cmd == 0x03 && n >= 3)
+            miso = brdEeprom[(addr + n - 3) & (EE_SIZE - 1)];
+        else if (cmd == 0x02 && n >= 3 && !isRead && brdWel)
+            brdEeprom[(addr & ~(EE_PAGE - 1)) | ((addr + n - 3) & (EE_PAGE - 1))] = mosi;
+        return miso;
+    }
+    if (n < 3)
+        return miso;
+    if (cmd == 0x03)
+        miso = dutRegs[(addr + n - 3) & (REG_COUNT - 1)];
+    else if (cmd == 0x0B)
+        miso = dutEeprom[(addr + n - 3) & (EE_SIZE - 1)];
+    else if (cmd == 0x02 && !isRead) {
+        unsigned int reg = (addr + n - 3) & (REG_COUNT - 1);
+        dutRegs[reg] = mosi;
+        if (reg == 0x700)
+            dut_phase_measure();
+    }
+    else if (cmd == 0x0A && !isRead)
+        dutEeprom[(addr + n - 3) & (EE_SIZE - 1)] = mosi;
+    return miso;
+}
+
+static unsigned char read_pins(unsigned char val, unsigned char dir)
+{
+    return (unsigned char)((val & dir) | ~dir);
+}
+
+/* CS edges: a falling edge starts a frame, a rising edge ends the board EEPROM's commands. */
+static void set_low_pins(channel_t *c, unsigned char val, unsigned char dir)
+{
+    int wasLow = !(c->lowVal & CS_PIN) && (c->lowDir & CS_PIN);
+    int isLow = !(val & CS_PIN) && (dir & CS_PIN);
+    c->lowVal = val;
+    c->lowDir = dir;
+    if (!wasLow && isLow) {
+        c->spiCount = 0;
+        memset(c->spi, 0, sizeof c->spi);
+        c->toEeprom = chans[1].open && !(read_pins(chans[1].highVal, chans[1].highDir) & BUS_DUT_PIN);
+    }
+    else if (wasLow && !isLow && c->toEeprom && c->spiCount) {
+        unsigned char cmd = c->spi[0];
+        if (cmd == 0x06)
+            brdWel = 1;
+        else if (cmd == 0x04 || cmd == 0x02)
+            brdWel = 0;
+        else if (cmd == 0xC7 && brdWel) {
+            memset(brdEeprom, 0xFF, sizeof brdEeprom);
+            brdWel = 0;
+        }
+    }
+}
+
+static void mpsse(channel_t *c, const unsigned char *p, unsigned int n)
+{
+    unsigned int i = 0;
+    while (i < n) {
+        unsigned char op = p[i++];
+        unsigned int len;
+        switch (op) {
+        case 0x80:
+            if (i + 2 <= n)
+                set_low_pins(c, p[i], p[i + 1]);
+            i += 2;
+            break;
+        case 0x82:
+            if (i + 2 <= n) {
+                c->highVal = p[i];
+                c->highDir = p[i + 1];
+            }
+            i += 2;
+            break;
+        case 0x81:
+            c->rx[c->rxCount++] = read_pins(c->lowVal, c->lowDir);
+            break;
+        case 0x83:
+            c->rx[c->rxCount++] = read_pins(c->highVal, c->highDir);
+            break;
+        case 0x86:
+            if (i + 2 <= n)
+                c->divisor = (unsigned short)(p[i] | (p[i + 1] << 8));
+            i += 2;
+            break;
+        case 0x11:
+        case 0x10:
+            if (i + 2 > n)
+                return;
+            len = (p[i] | (p[i + 1] << 8)) + 1u;
+            i += 2;
+            for (; len && i < n; len--)
+                spi_byte(c, p[i++], 0);
+            break;
+        case 0x20:
+        case 0x24:
+            if (i + 2 > n)
+                return;
+            len = (p[i] | (p[i + 1] << 8)) + 1u;
+            i += 2;
+            while (len-- && c->rxCount < sizeof c->rx)
+                c->rx[c->rxCount++] = spi_byte(c, 0xFF, 1);
+            break;
+        case 0x84: case 0x85: case 0x87: case 0x8A: case 0x8B: case 0x8C: case 0x8D:
+            break;
+        case 0x97:
+            break;
+        default:
+            c->rx[c->rxCount++] = 0xFA;
+            c->rx[c->rxCount++] = op;
+            break;
+        }
+        if (c->rxCount > sizeof c->rx - 4)
+            c->rxCount = sizeof c->rx - 4;
+    }
+}
+
+unsigned int FT_CreateDeviceInfoList(unsigned int *numDevs)
+{
+    if (!loaded)
+        load_defaults();
+    if (!numDevs)
+        return FT_INVALID_PARAMETER;
+    *numDevs = NUM_CHANNELS;
+    return FT_OK;
+}
+
+unsigned int FT_Open(int deviceNumber, void **handle)
+{
+    if (!loaded)
+        load_defaults();
+    if (!handle)
+        return FT_INVALID_PARAMETER;
+    if (deviceNumber < 0 || deviceNumber >= NUM_CHANNELS)
+        return FT_DEVICE_NOT_FOUND;
+    channel_t *c = &chans[deviceNumber];
+    if (c->open)
+        return FT_DEVICE_NOT_OPENED;
+    memset(c, 0, sizeof *c);
+    c->open = 1;
+    *handle = (void *)(unsigned long)(deviceNumber + 1);
+    return FT_OK;
+}
+
+unsigned int FT_Close(void *handle)
+{
+    channel_t *c = chan_of(handle);
+    if (!c)
+        return FT_INVALID_HANDLE;
+    c->open = 0;
+    return FT_OK;
+}
+
+unsigned int FT_ResetDevice(void *handle)
+{
+    channel_t *c = chan_of(handle);
+    if (!c)
+        return FT_INVALID_HANDLE;
+    c->rxCount = 0;
+    return FT_OK;
+}
+
+unsigned int FT_SetUSBParameters(void *handle, unsigned int inSize, unsigned int outSize)
+{
+    return chan_of(handle) ? FT_OK : FT_INVALID_HANDLE;
+}
+
+unsigned int FT_SetChars(void *handle, unsigned char ev, unsigned char evEn, unsigned char er,
+                         unsigned char erEn)
+{
+    return chan_of(handle) ? FT_OK : FT_INVALID_HANDLE;
+}
+
+unsigned int FT_SetTimeouts(void *handle, unsigned int readMs, unsigned int writeMs)
+{
+    return chan_of(handle) ? FT_OK : FT_INVALID_HANDLE;
+}
+
+unsigned int FT_SetLatencyTimer(void *handle, unsigned char ms)
+{
+    return chan_of(handle) ? FT_OK : FT_INVALID_HANDLE;
+}
+
+/* Mode 0 resets the bit mode, 2 is MPSSE; MPSSE starts with all pins as inputs. */
+unsigned int FT_SetBitMode(void *handle, unsigned char mask, unsigned char mode)
+{
+    channel_t *c = chan_of(handle);
+    if (!c)
+        return FT_INVALID_HANDLE;
+    c->mpsse = mode == 2;
+    if (c->mpsse)
+        c->lowDir = c->highDir = 0;
+    return FT_OK;
+}
+
+/* Mask bit 0 purges the receive queue (bit 1, the transmit queue, holds nothing here). */
+unsigned int FT_Purge(void *handle, unsigned int mask)
+{
+    channel_t *c = chan_of(handle);
+    if (!c)
+        return FT_INVALID_HANDLE;
+    if (mask & 1)
+        c->rxCount = 0;
+    return FT_OK;
+}
+
+unsigned int FT_Write(void *handle, void *buffer, unsigned int count, unsigned int *written)
+{
+    channel_t *c = chan_of(handle);
+    if (!c)
+        return FT_INVALID_HANDLE;
+    if (c->mpsse)
+        mpsse(c, (const unsigned char *)buffer, count);
+    if (written)
+        *written = count;
+    return FT_OK;
+}
+
+/* Hands out what the commands so far produced, up to count (fewer means a time-out). */
+unsigned int FT_Read(void *handle, void *buffer, unsigned int count, unsigned int *got)
+{
+    channel_t *c = chan_of(handle);
+    if (!c)
+        return FT_INVALID_HANDLE;
+    unsigned int n = count < c->rxCount ? count : c->rxCount;
+    memcpy(buffer, c->rx, n);
+    memmove(c->rx, c->rx + n, c->rxCount - n);
+    c->rxCount -= n;
+    if (got)
+        *got = n;
+    return FT_OK;
+}
