@@ -11,8 +11,8 @@
  *  - DUT: 2048 registers, starting from the defaults in RegisterMap.txt (read from this library's
  *    own folder). SPI frame: command, address high, address low, data...; 0x02 register write,
  *    0x03 register read (11-bit address, auto-increment), 0x0A/0x0B write/read the DUT's own
- *    EEPROM (64 KB). Writing 1 to bit 0 of register 0x700 runs a phase measurement (see
- *    dut_phase_measure).
+ *    EEPROM (64 KB, 256-byte pages like the board's). Writing 1 to bit 0 of register 0x700 runs
+ *    a phase measurement (see dut_phase_measure).
  *  - Board EEPROM: 64 KB, 256-byte pages: 0x05 status (bit 1 write-enable latch), 0x06 write
  *    enable, 0x04 write disable, 0x03 read, 0x02 page write (wraps within its page), 0xC7 chip
  *    erase. Writes and erase need the latch and clear it when CS rises.
@@ -114,6 +114,12 @@ static void dut_phase_measure(void)
     dutRegs[0x700] = (unsigned char)((ctrl & ~1) | 0x80);
 }
 
+/* A page write's n-th data byte: it wraps within its 256-byte page. */
+static void ee_store(unsigned char *mem, unsigned int addr, unsigned int n, unsigned char value)
+{
+    mem[(addr & ~(EE_PAGE - 1) & (EE_SIZE - 1)) | ((addr + n) & (EE_PAGE - 1))] = value;
+}
+
 /* One byte clocked on channel A's SPI: mosi goes out, the returned byte comes back. */
 static unsigned char spi_byte(channel_t *c, unsigned char mosi, int isRead)
 {
@@ -131,7 +137,7 @@ static unsigned char spi_byte(channel_t *c, unsigned char mosi, int isRead)
         else if (cmd == 0x03 && n >= 3)
             miso = brdEeprom[(addr + n - 3) & (EE_SIZE - 1)];
         else if (cmd == 0x02 && n >= 3 && !isRead && brdWel)
-            brdEeprom[(addr & ~(EE_PAGE - 1)) | ((addr + n - 3) & (EE_PAGE - 1))] = mosi;
+            ee_store(brdEeprom, addr, n - 3, mosi);
         return miso;
     }
     if (n < 3)
@@ -147,7 +153,7 @@ static unsigned char spi_byte(channel_t *c, unsigned char mosi, int isRead)
             dut_phase_measure();
     }
     else if (cmd == 0x0A && !isRead)
-        dutEeprom[(addr + n - 3) & (EE_SIZE - 1)] = mosi;
+        ee_store(dutEeprom, addr, n - 3, mosi);
     return miso;
 }
 
