@@ -214,9 +214,10 @@ internal partial class Module1 {
         return zljadeio_MpsseWrite(chan, command, 3u);
     }
 
-    internal static unsafe bool zljadeio_GuiBoardConnected(__dev_GuiParamS* __dev_GuiP) {
+    /// <summary>True when the handle is there and both of its channels are open.</summary>
+    internal static unsafe bool zljadeio_BoardConnected(zlJadeIo_HandleS* evalHandle) {
         bool isOpen = false;
-        return zlJadeIo_EvalBoardConnected(__dev_GuiP->evalHandle, &isOpen) == 0 && isOpen;
+        return evalHandle != null && zlJadeIo_EvalBoardConnected(evalHandle, &isOpen) == 0 && isOpen;
     }
 
     /// <summary>
@@ -224,7 +225,7 @@ internal partial class Module1 {
     /// register image; otherwise (or if the board read fails) from the image.
     /// </summary>
     internal static unsafe void __dev_GuiReadReg(__dev_GuiParamS* __dev_GuiP, hal_api_s* halApiS, ushort regAddr, ushort numBytes, byte* regValue, bool fromDut) {
-        if (fromDut && zljadeio_GuiBoardConnected(__dev_GuiP)) {
+        if (fromDut && zljadeio_BoardConnected(__dev_GuiP->evalHandle)) {
             if (zlJadeIo_DutRegRead(__dev_GuiP->evalHandle, regAddr, numBytes, regValue) == 0) {
                 for (int i = 0; i < numBytes; i++) {
                     put_reg(halApiS, (uint)(regAddr + i), regValue[i]);
@@ -245,7 +246,7 @@ internal partial class Module1 {
         for (int i = 0; !toDutOnly && i < numBytes; i++) {
             put_reg(halApiS, (uint)(regAddr + i), regValue[i]);
         }
-        if (zljadeio_GuiBoardConnected(__dev_GuiP) && zlJadeIo_DutRegWrite(__dev_GuiP->evalHandle, regAddr, numBytes, regValue) != 0) {
+        if (zljadeio_BoardConnected(__dev_GuiP->evalHandle) && zlJadeIo_DutRegWrite(__dev_GuiP->evalHandle, regAddr, numBytes, regValue) != 0) {
             GuiLogError(__dev_GuiP, "DUT register write failed, USB error " + zlJadeIo_UsbError(), 0u, 0);
         }
     }

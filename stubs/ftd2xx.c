@@ -12,7 +12,7 @@
  *    own folder). SPI frame: command, address high, address low, data...; 0x02 register write,
  *    0x03 register read (11-bit address, auto-increment), 0x0A/0x0B write/read the DUT's own
  *    EEPROM (64 KB, 256-byte pages like the board's). Writing 1 to bit 0 of register 0x700 runs
- *    a phase measurement (see dut_phase_measure).
+ *    a phase measurement from the clocks' divider registers (see dut_phase_measure).
  *  - Board EEPROM: 64 KB, 256-byte pages: 0x05 status (bit 1 write-enable latch), 0x06 write
  *    enable, 0x04 write disable, 0x03 read, 0x02 page write (wraps within its page), 0xC7 chip
  *    erase. Writes and erase need the latch and clear it when CS rises.
@@ -22,6 +22,7 @@
 #include <dlfcn.h>
 #include <stdio.h>
 #include <stdlib.h>
+#include <math.h>
 #include <string.h>
 
 #define NUM_CHANNELS 2
@@ -85,32 +86,52 @@ static channel_t *chan_of(void *h)
     return (i >= 1 && i <= NUM_CHANNELS && chans[i - 1].open) ? &chans[i - 1] : NULL;
 }
 
+static unsigned long reg_le(unsigned int addr, int n)
+{
+    unsigned long v = 0;
+    while (n--)
+        v = (v << 8) | dutRegs[addr + n];
+    return v;
+}
+
 /*
- * The phase measurement block (registers 0x700..0x707): 0x700 control (bit 0 start, bit 1 reset,
- * bit 2 invert A, bit 3 invert B, bit 7 done), 0x701 select (bits 2..0 signal A, bits 6..4
- * signal B: 0..2 IC1..IC3, 3..5 OC1..OC3), 0x702 time base (bits 1..0: 1, 2, 4 or 8 ns),
- * 0x703/0x704 result (signed 16-bit count of time-base ticks, high byte first), 0x705..0x707 the
- * clock skew (ns) and half periods (ns) the model reads: each clock's phase is its index times the
- * skew register 0x705 plus its own delay register (0x708 + index); an inverted clock is shifted by
- * half a period, 0x706 + (index >= 3) giving the input and output half periods.
+ * A clock's period in VCO cycles, from its dividers: output k (3..5) is VCO / p_div (0x2k1..0x2k3);
+ * input k (0..2) divided by 2^hs_div (0x1k0 bits 3..2) and div20 (0x1k1..0x1k3) meets the DPLL's
+ * phase detector, which the VCO runs fb_num / fb_den (0x402.., 0x406..) times faster.
+ */
+static double clock_period(int k)
+{
+    if (k >= 3)
+        return (double)reg_le(0x201 + 0x10 * (k - 3), 3);
+    double den = (double)reg_le(0x406, 4) * (1 << ((dutRegs[0x100 + 0x10 * k] >> 2) & 3))
+                 * reg_le(0x101 + 0x10 * k, 3);
+    return den ? (double)reg_le(0x402, 4) / den : 0.0;
+}
+
+/*
+ * The phase measurement block: 0x700 control (bit 0 start, bit 1 reset, bit 2 invert A, bit 3
+ * invert B, bit 7 done), 0x701 select (bits 2..0 signal A, bits 6..4 signal B: 0..2 IC1..IC3,
+ * 3..5 OC1..OC3), 0x702 time base (bits 1..0: VCO / 2^n), 0x703..0x706 the result (signed 32-bit
+ * count of time-base ticks from A's rising edge to B's, 0x703 least significant). Model: all
+ * dividers start together, so a clock first rises one period after the start and, inverted, half
+ * a period after it.
  */
 static void dut_phase_measure(void)
 {
     unsigned char ctrl = dutRegs[0x700], sel = dutRegs[0x701];
     int a = sel & 7, b = (sel >> 4) & 7;
-    int tick = 1 << (dutRegs[0x702] & 3);
     if (ctrl & 2) {
-        dutRegs[0x703] = dutRegs[0x704] = 0;
+        memset(&dutRegs[0x703], 0, 4);
         dutRegs[0x700] = 0;
         return;
     }
-    if (!(ctrl & 1))
+    if (!(ctrl & 1) || a > 5 || b > 5)
         return;
-    int phaseA = a * dutRegs[0x705] + dutRegs[0x708 + (a % 6)] + ((ctrl & 4) ? dutRegs[0x706 + (a >= 3)] : 0);
-    int phaseB = b * dutRegs[0x705] + dutRegs[0x708 + (b % 6)] + ((ctrl & 8) ? dutRegs[0x706 + (b >= 3)] : 0);
-    int count = (phaseB - phaseA) / tick;
-    dutRegs[0x703] = (unsigned char)((unsigned)count >> 8);
-    dutRegs[0x704] = (unsigned char)count;
+    double edgeA = clock_period(a) * ((ctrl & 4) ? 0.5 : 1.0);
+    double edgeB = clock_period(b) * ((ctrl & 8) ? 0.5 : 1.0);
+    long count = lround((edgeB - edgeA) / (1 << (dutRegs[0x702] & 3)));
+    for (int i = 0; i < 4; i++)
+        dutRegs[0x703 + i] = (unsigned char)((unsigned long)count >> (8 * i));
     dutRegs[0x700] = (unsigned char)((ctrl & ~1) | 0x80);
 }
 

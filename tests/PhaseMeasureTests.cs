@@ -1,0 +1,60 @@
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Jade_C;
+using Xunit;
+
+// A phase measurement through PhaseMeasureForm's handlers on the board stand-in, whose model takes
+// each clock's period from its divider registers (an inverted clock rises half a period earlier).
+public unsafe class PhaseMeasureTests
+{
+    private static void Invoke(object target, string method)
+    {
+        target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { null, null });
+    }
+
+    private static T Field<T>(object target, string name)
+    {
+        return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+    }
+
+    [Fact]
+    public void MeasuresBetweenTwoOutputsAndFollowsInversion()
+    {
+        if (Module1.halApi == null) {
+            Module1.halApi = (hal_api_s*)Marshal.AllocHGlobal(sizeof(hal_api_s));
+            *Module1.halApi = default(hal_api_s);
+            Module1.init_api(Module1.halApi);
+        }
+        double savedVco = Module1.halApi->vco_freq_hz;
+        zlJadeIo_HandleS* savedBoard = Module1.evalBoard;
+        zlJadeIo_HandleS* h = BoardTests.OpenBoard();
+        Module1.halApi->vco_freq_hz = 1e9;
+        Module1.evalBoard = h;
+        // OC1 divides the VCO by 100, OC2 by 40.
+        byte* div = stackalloc byte[] { 100, 0, 0 };
+        Module1.zlJadeIo_DutRegWrite(h, 0x201, 3, div);
+        div[0] = 40;
+        Module1.zlJadeIo_DutRegWrite(h, 0x211, 3, div);
+        using (PhaseMeasureForm form = new PhaseMeasureForm()) {
+            Invoke(form, "PhaseMeasureForm_Load");
+            Field<ComboBox>(form, "signalACmbBox").SelectedIndex = 3;
+            Field<ComboBox>(form, "signalBCmbBox").SelectedIndex = 4;
+            Assert.False(Field<Button>(form, "startButton").Enabled);
+            Field<ComboBox>(form, "timeBaseCmbBox").SelectedIndex = 1;
+            Assert.True(Field<Button>(form, "startButton").Enabled);
+            Assert.Equal("2.000 ns", Field<Label>(form, "txtTimeBasePeriod").Text);
+            TextBox result = Field<TextBox>(form, "measurementTextBox");
+            Invoke(form, "startButton_Click");
+            Assert.Equal("-60.000", result.Text);
+            Field<CheckBox>(form, "signalBInvertChkBox").Checked = true;
+            Invoke(form, "startButton_Click");
+            Assert.Equal("-80.000", result.Text);
+            Invoke(form, "resetButton_Click");
+            Assert.Equal("", result.Text);
+        }
+        Module1.evalBoard = savedBoard;
+        Module1.halApi->vco_freq_hz = savedVco;
+        BoardTests.CloseBoard(h);
+    }
+}
