@@ -13,6 +13,17 @@ public unsafe class BoardTests
         return h;
     }
 
+    /// <summary>The HAL state the program shares, made as the main window makes it if not there yet.</summary>
+    internal static hal_api_s* Hal()
+    {
+        if (Module1.halApi == null) {
+            Module1.halApi = (hal_api_s*)Marshal.AllocHGlobal(sizeof(hal_api_s));
+            *Module1.halApi = default(hal_api_s);
+            Module1.init_api(Module1.halApi);
+        }
+        return Module1.halApi;
+    }
+
     internal static zlJadeIo_HandleS* OpenBoard()
     {
         zlJadeIo_HandleS* h = NewHandle();
@@ -122,5 +133,34 @@ public unsafe class BoardTests
         Assert.Equal(1, Module1.zlJadeIo_DutRegWrite(h, 0, 0, &v));
         Assert.Equal(6, Module1.zlJadeIo_UsbError());
         CloseBoard(h);
+    }
+
+    // Through the board when connected (the HAL's image kept in step), the image alone when not.
+    [Fact]
+    public void GuiRegisterAccessFollowsTheBoardAndKeepsTheImage()
+    {
+        hal_api_s* hal = Hal();
+        uint saved = Module1.get_reg(hal, 0x7FA);
+        __dev_GuiParamS gui;
+        gui.evalHandle = OpenBoard();
+        byte v = (byte)(Environment.TickCount | 1), r = 0;
+        Module1.__dev_GuiWriteReg(&gui, hal, 0x7FA, 1, &v);
+        Assert.Equal(0, Module1.zlJadeIo_DutRegRead(gui.evalHandle, 0x7FA, 1, &r));
+        Assert.Equal(v, r);
+        Assert.Equal(v, (byte)Module1.get_reg(hal, 0x7FA));
+        v = (byte)~v;
+        Module1.zlJadeIo_DutRegWrite(gui.evalHandle, 0x7FA, 1, &v);
+        Module1.__dev_GuiReadReg(&gui, hal, 0x7FA, 1, &r, false);
+        Assert.Equal((byte)~v, r);
+        Module1.__dev_GuiReadReg(&gui, hal, 0x7FA, 1, &r);
+        Assert.Equal(v, r);
+        Assert.Equal(v, (byte)Module1.get_reg(hal, 0x7FA));
+        Assert.Equal(0, Module1.zlJadeIo_EvalBoardClose(gui.evalHandle));
+        v = (byte)(v + 1);
+        Module1.__dev_GuiWriteReg(&gui, hal, 0x7FA, 1, &v);
+        Module1.__dev_GuiReadReg(&gui, hal, 0x7FA, 1, &r);
+        Assert.Equal(v, r);
+        CloseBoard(gui.evalHandle);
+        Module1.put_reg(hal, 0x7FA, saved);
     }
 }

@@ -1,5 +1,4 @@
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Jade_C;
 using Xunit;
@@ -21,11 +20,7 @@ public unsafe class PhaseMeasureTests
     [Fact]
     public void MeasuresBetweenTwoOutputsAndFollowsInversion()
     {
-        if (Module1.halApi == null) {
-            Module1.halApi = (hal_api_s*)Marshal.AllocHGlobal(sizeof(hal_api_s));
-            *Module1.halApi = default(hal_api_s);
-            Module1.init_api(Module1.halApi);
-        }
+        BoardTests.Hal();
         double savedVco = Module1.halApi->vco_freq_hz;
         zlJadeIo_HandleS* savedBoard = Module1.evalBoard;
         zlJadeIo_HandleS* h = BoardTests.OpenBoard();
