@@ -234,6 +234,125 @@ namespace Jade_C
         }
 
 
+        private unsafe void InputClockPanel_ControlsRefresh()
+        {
+            // The handlers leave the HAL alone while the controls are set from it.
+            this.formRefreshing = true;
+            this.inMasterFreqHz = Module1.halApi->in_base_hz[this.inClkIndex];
+            this.inNumeratorVal = Module1.halApi->in_num[this.inClkIndex];
+            this.inDenominatorVal = Module1.halApi->in_den[this.inClkIndex];
+            this.inActFreqMHz = Module1.FrequencyTextBox_Calculate((int)this.inMasterFreqHz,
+                (int)this.inNumeratorVal, (int)this.inDenominatorVal);
+            this.inFreqTextBox.Text = this.inActFreqMHz.ToString("F6");
+            this.inFreqTextBox.BackColor = System.Drawing.SystemColors.Window;
+            this.inClkEnChkBx.Checked = Module1.halApi->in_enable[this.inClkIndex] != 0;
+            this.inClkInvertChkBx.Checked = Module1.halApi->in_invert[this.inClkIndex] != 0;
+            this.formRefreshing = false;
+        }
+
+
+        private void InputClockPanel_StatusRefresh()
+        {
+            // The open configuration and status windows of this input follow the HAL too.
+            Module1.FormUtil_TryRefresh(this.inputConfigForm);
+            Module1.FormUtil_TryRefresh(this.inputMonitorForm);
+        }
+
+
+        /// <summary>
+        /// Recalculates the HAL after a change to this input and refreshes every panel (only this one
+        /// when there is no main window).
+        /// </summary>
+        private unsafe void InputClockChangesToHal()
+        {
+            if (Module1.HalUtil_CalcHal(Module1.guiParams, Module1.halApi))
+            {
+                Module1.HalUtil_BuildReg(Module1.guiParams, Module1.halApi);
+            }
+            if (Module1.mainForm != null)
+            {
+                Module1.mainForm.PanelsRefresh();
+            }
+            else
+            {
+                this.Refresh();
+            }
+        }
+
+
+        private unsafe void inputFreqText_Process(TextBox caller)
+        {
+            // The typed MHz becomes base Hz x 1 / den. A whole number of Hz is the base itself
+            // (155.52 gives 155520000 / 1); a fraction of a Hz moves into the denominator
+            // (161.1328125 gives 322265625 / 2). Text that does not parse, or a base too large for
+            // 32 bits, keeps the old value.
+            decimal freqHz;
+            uint freqDen = 1u;
+
+            if (decimal.TryParse(caller.Text, out freqHz) && freqHz >= 0m)
+            {
+                freqHz = decimal.Truncate(freqHz * 1000000000m) / 1000m;
+                while (freqHz != decimal.Truncate(freqHz))
+                {
+                    freqHz = freqHz * 10m;
+                    freqDen = freqDen * 10u;
+                }
+                while (freqDen > 1u && freqHz % 2m == 0m && freqDen % 2u == 0u)
+                {
+                    freqHz = freqHz / 2m;
+                    freqDen = freqDen / 2u;
+                }
+                while (freqDen > 1u && freqHz % 5m == 0m && freqDen % 5u == 0u)
+                {
+                    freqHz = freqHz / 5m;
+                    freqDen = freqDen / 5u;
+                }
+                if (freqHz <= uint.MaxValue)
+                {
+                    Module1.halApi->in_base_hz[this.inClkIndex] = (uint)freqHz;
+                    Module1.halApi->in_num[this.inClkIndex] = 1u;
+                    Module1.halApi->in_den[this.inClkIndex] = freqDen;
+                    this.InputClockChangesToHal();
+                    return;
+                }
+            }
+            this.InputClockPanel_ControlsRefresh();
+        }
+
+
+        /// <summary>Sets the HAL flag from the checkbox and recalculates.</summary>
+        private unsafe void InputCheckBox_CheckedChanged(CheckBox chkBx, int* value)
+        {
+            if (!this.formRefreshing)
+            {
+                *value = chkBx.Checked ? 1 : 0;
+                this.InputClockChangesToHal();
+            }
+        }
+
+
+        private unsafe void inClkEnChkBx_CheckedChanged(object sender, EventArgs e)
+        {
+            this.InputCheckBox_CheckedChanged(this.inClkEnChkBx, Module1.halApi->in_enable + this.inClkIndex);
+        }
+
+
+        private unsafe void inClkInvertChkBx_CheckedChanged(object sender, EventArgs e)
+        {
+            this.InputCheckBox_CheckedChanged(this.inClkInvertChkBx, Module1.halApi->in_invert + this.inClkIndex);
+        }
+
+
+        private unsafe void CalcFreq_LoadClicked(object sender, EventArgs e)
+        {
+            // The calculator has its loaded values set before this handler runs.
+            Module1.halApi->in_base_hz[this.inClkIndex] = this.inputFreqCalcForm.loadedBaseFreqHz;
+            Module1.halApi->in_num[this.inClkIndex] = this.inputFreqCalcForm.loadedNum32;
+            Module1.halApi->in_den[this.inClkIndex] = this.inputFreqCalcForm.loadedDen32;
+            this.InputClockChangesToHal();
+        }
+
+
         private void InputFreqCalc_Click(object sender, EventArgs e)
         {
             // Seeds the calculator with the stored base frequency and ratio, so it reopens on the

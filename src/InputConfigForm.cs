@@ -325,6 +325,103 @@ namespace Jade_C
 			Refresh(true);
 			formRefreshing = false;
 		}
+		private void InputConfigForm_ControlsInit()
+		{
+			// The list positions are the HAL's values (InputCmbBox_SelectedIndexChanged stores the
+			// index).
+			monStateCmbBx.Items.Clear();
+			monStateCmbBx.Items.AddRange(new object[] {"Disabled", "Enabled"});
+			monModeCmbBx.Items.Clear();
+			monModeCmbBx.Items.AddRange(new object[] {"Loss of Signal", "Loss of Signal and Frequency (PPM)"});
+			ppmMonModeCmbBx.Items.Clear();
+			ppmMonModeCmbBx.Items.AddRange(new object[] {"Frequency Threshold", "Frequency and Reject Thresholds"});
+		}
+		private unsafe void InputConfigForm_ControlsRefresh()
+		{
+			var wasRefreshing = formRefreshing;
+			formRefreshing = true;
+			monStateCmbBx.SelectedIndex = Module1.halApi->in_mon_state[inClkIndex];
+			monModeCmbBx.SelectedIndex = Module1.halApi->in_mon_mode[inClkIndex];
+			ppmMonModeCmbBx.SelectedIndex = Module1.halApi->in_ppm_mon_mode[inClkIndex];
+			Module1.NumUtil_ValueSet(ppmAccThresNumUD, Module1.halApi->in_ppm_acc_thres[inClkIndex], null);
+			Module1.NumUtil_ValueSet(ppmRejThresNumUD, Module1.halApi->in_ppm_rej_thres[inClkIndex], null);
+			disableHystChkBx.Checked = Module1.halApi->in_disable_hyst[inClkIndex] != 0;
+			// The PPM settings show only when the monitor mode uses the frequency (PPM) monitor, the
+			// reject threshold only when the PPM mode has one.
+			var usesPpm = monModeCmbBx.SelectedIndex == 1;
+			var usesReject = usesPpm && ppmMonModeCmbBx.SelectedIndex == 1;
+			ppmMonModeLbl.Visible = usesPpm;
+			ppmMonModeCmbBx.Visible = usesPpm;
+			accThresLbl.Visible = usesPpm;
+			ppmAccThresNumUD.Visible = usesPpm;
+			disableHystChkBx.Visible = usesPpm;
+			rejThresLbl.Visible = usesReject;
+			ppmRejThresNumUD.Visible = usesReject;
+			formRefreshing = wasRefreshing;
+		}
+		private unsafe void InputConfigForm_StatusRefresh()
+		{
+			// The dividers calc_hal chose for this input.
+			highSpeedDivTextBox.Text = Module1.halApi->in_hs_div[inClkIndex].ToString();
+			twentyBitDivTextBox.Text = Module1.halApi->in_div20[inClkIndex].ToString();
+		}
+		private unsafe void InputClockChangestoHAL(object sender)
+		{
+			if (Module1.HalUtil_CalcHal(Module1.guiParams, Module1.halApi))
+			{
+				Module1.HalUtil_BuildReg(Module1.guiParams, Module1.halApi);
+			}
+			if (Module1.mainForm != null)
+			{
+				Module1.mainForm.PanelsRefresh();
+			}
+			Refresh(sender);
+		}
+		private unsafe void monStateCmbBx_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			if (!formRefreshing)
+			{
+				InputCmbBox_SelectedIndexChanged(sender, (uint*) (Module1.halApi->in_mon_state + inClkIndex));
+			}
+		}
+		private unsafe void monModeCmbBx_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			if (!formRefreshing)
+			{
+				InputCmbBox_SelectedIndexChanged(sender, (uint*) (Module1.halApi->in_mon_mode + inClkIndex));
+			}
+		}
+		private unsafe void ppmMonModeCmbBx_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			if (!formRefreshing)
+			{
+				InputCmbBox_SelectedIndexChanged(sender, (uint*) (Module1.halApi->in_ppm_mon_mode + inClkIndex));
+			}
+		}
+		private unsafe void ppmAccThresNumUD_ValueChanged(object sender, System.EventArgs e)
+		{
+			if (!formRefreshing)
+			{
+				Module1.halApi->in_ppm_acc_thres[inClkIndex] = (int) ppmAccThresNumUD.Value;
+				InputClockChangestoHAL(sender);
+			}
+		}
+		private unsafe void ppmRejThresNumUD_ValueChanged(object sender, System.EventArgs e)
+		{
+			if (!formRefreshing)
+			{
+				Module1.halApi->in_ppm_rej_thres[inClkIndex] = (int) ppmRejThresNumUD.Value;
+				InputClockChangestoHAL(sender);
+			}
+		}
+		private unsafe void disableHystChkBx_CheckedChanged(object sender, System.EventArgs e)
+		{
+			if (!formRefreshing)
+			{
+				Module1.halApi->in_disable_hyst[inClkIndex] = disableHystChkBx.Checked ? 1 : 0;
+				InputClockChangestoHAL(sender);
+			}
+		}
 		private void ppmAccThresNumUD_Leave(object sender, System.EventArgs e)
 		{
 			((UpDownBase) ppmAccThresNumUD).BackColor = System.Drawing.SystemColors.Window;
