@@ -46,7 +46,6 @@ namespace Jade_C
             // The scale is 1.0 at 96 dpi; the clock panels place themselves with it.
             Module1.formXScale = this.CurrentAutoScaleDimensions.Width / this.AutoScaleDimensions.Width;
             Module1.formYScale = this.CurrentAutoScaleDimensions.Height / this.AutoScaleDimensions.Height;
-            Module1.mainForm = this;
 
             // The HAL state, the board handle and the GUI parameters the forms share, in zeroed
             // unmanaged memory.
@@ -69,6 +68,8 @@ namespace Jade_C
                 this.outputPanels[clkIndex] = new OutputClockPanel(clkIndex);
                 this.outputsPanel.Controls.Add(this.outputPanels[clkIndex].groupBox);
             }
+            // Set once the panels exist, so that PanelsRefresh finds all six.
+            Module1.mainForm = this;
         }
 
 
