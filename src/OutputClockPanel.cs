@@ -158,6 +158,185 @@ namespace Jade_C
 			}
 		}
 
+
+		/// <summary>
+		/// The output formats, by the HAL's out_format index; 4 and 7 drive the N pin at its own
+		/// frequency (outputNFreqUsed).
+		/// </summary>
+		internal static readonly string[] outFormatNames = {
+			"Disabled", "LVDS", "LVPECL", "HCSL", "2x CMOS (P and N)", "CMOS P only", "CMOS N only", "HSTL (P and N)"
+		};
+		/// <summary>The status text of the HAL's out_status: 0 off, 1 on, 2 error.</summary>
+		internal static readonly string[] outStatusNames = { "Off", "On", "Error" };
+		/// <summary>The range of the N divider (N = P / divider) the Divider button asks for.</summary>
+		internal const long outNDivMin = 1L;
+		internal const long outNDivMax = 255L;
+
+		private void OutputPanel_InitControls()
+		{
+			string ocName = "OC" + (outClkIndex + 1).ToString();
+
+			outFormatCmbBx.Items.AddRange(outFormatNames);
+			groupBox.Text = ocName;
+			outPFreqLabel.Text = outPFreqLabel.Text.Replace("OCx", ocName);
+			outNFreqLabel.Text = outNFreqLabel.Text.Replace("OCx", ocName);
+			// As the input panels do: every control carries the clock index.
+			groupBox.Tag = outClkIndex;
+			foreach (Control control in groupBox.Controls) {
+				control.Tag = outClkIndex;
+			}
+			// The calculator starts as base = P, ratio 1/1.
+			outNumeratorStr = "1";
+			outDenominatorStr = "1";
+		}
+
+		/// <summary>
+		/// Shows what the HAL holds for this output: format, P and N frequencies in MHz and the
+		/// status. The N frequency can be typed and divided only for the formats that use it.
+		/// </summary>
+		private unsafe void OutputClockPanel_StatusRefresh()
+		{
+			hal_api_s* hal = Module1.halApi;
+			// Holds off the format handler while the combo box is set from the HAL.
+			formRefreshing = true;
+			outFormatCmbBx.SelectedIndex = hal->out_format[outClkIndex];
+			outPFreq.Text = (hal->out_p_freq_hz[outClkIndex] / 1000000.0).ToString("F6");
+			outNFreq.Text = (hal->out_n_freq_hz[outClkIndex] / 1000000.0).ToString("F6");
+			outPFreq.BackColor = SystemColors.Window;
+			outNFreq.BackColor = SystemColors.Window;
+			outNFreq.ReadOnly = !outputNFreqUsed();
+			outNFreqDiv.Enabled = outputNFreqUsed();
+			outStatusTextBox.Text = outStatusNames[hal->out_status[outClkIndex]];
+			Module1.FormUtil_TryRefresh(outputConfigForm);
+			formRefreshing = false;
+		}
+
+		/// <summary>
+		/// Hands a change of output outIndex to the HAL: for the formats that use N, N follows P
+		/// through the N divider; the HAL recalculates and builds its registers, and the main
+		/// window refreshes the panels. Returns false when there is no main window to refresh.
+		/// </summary>
+		internal static unsafe bool OutputChangesToHAL(int outIndex)
+		{
+			hal_api_s* hal = Module1.halApi;
+			if (hal->out_format[outIndex] == 4 | hal->out_format[outIndex] == 7) {
+				hal->out_n_freq_hz[outIndex] = hal->out_p_freq_hz[outIndex] / hal->out_n_div[outIndex];
+			}
+			if (Module1.HalUtil_CalcHal(Module1.guiParams, hal)) {
+				Module1.HalUtil_BuildReg(Module1.guiParams, hal);
+			}
+			if (Module1.mainForm == null) {
+				return false;
+			}
+			Module1.mainForm.PanelsRefresh();
+			return true;
+		}
+
+		private void OutputChanges_Apply()
+		{
+			if (!OutputChangesToHAL(outClkIndex)) {
+				OutputClockPanel_StatusRefresh();
+			}
+		}
+
+		private unsafe void outPFreq_KeyDown(object sender, KeyEventArgs e)
+		{
+			outFreq_KeyDown((TextBox)sender, e, Module1.halApi->out_p_freq_hz[outClkIndex]);
+		}
+
+		private unsafe void outNFreq_KeyDown(object sender, KeyEventArgs e)
+		{
+			outFreq_KeyDown((TextBox)sender, e, Module1.halApi->out_n_freq_hz[outClkIndex]);
+		}
+
+		/// <summary>
+		/// As the input panel's frequency box: LemonChiffon marks an edit, Return processes it,
+		/// Escape restores the HAL's frequency (freqHz) and marks it Orange.
+		/// </summary>
+		private void outFreq_KeyDown(TextBox caller, KeyEventArgs e, double freqHz)
+		{
+			caller.BackColor = Color.LemonChiffon;
+			if (e.KeyCode == Keys.Return) {
+				if (caller == outPFreq) {
+					outPFreqText_Process(caller);
+				} else {
+					outNFreqText_Process(caller);
+				}
+			} else if (e.KeyCode == Keys.Escape) {
+				caller.Text = (freqHz / 1000000.0).ToString("F6");
+				caller.BackColor = Color.Orange;
+			}
+		}
+
+		private unsafe void outPFreqText_Process(TextBox caller)
+		{
+			double freqMHz = 0.0;
+			// Text that does not parse leaves the HAL as it is; the refresh shows its value again.
+			if (double.TryParse(caller.Text, out freqMHz)) {
+				Module1.halApi->out_p_freq_hz[outClkIndex] = freqMHz * 1000000.0;
+			}
+			OutputChanges_Apply();
+		}
+
+		private unsafe void outNFreqText_Process(TextBox caller)
+		{
+			hal_api_s* hal = Module1.halApi;
+			double freqMHz = 0.0;
+			uint nDiv = 0u;
+			// N counts only for the formats that use it, and only as P over a whole number; any
+			// other entry is refused and the refresh shows the old value again.
+			if (outputNFreqUsed() && double.TryParse(caller.Text, out freqMHz)) {
+				nDiv = isMultiple(hal->out_p_freq_hz[outClkIndex], freqMHz * 1000000.0);
+			}
+			if (nDiv != 0u) {
+				hal->out_n_div[outClkIndex] = nDiv;
+				OutputChanges_Apply();
+			} else {
+				OutputClockPanel_StatusRefresh();
+			}
+		}
+
+		private unsafe void outPFreqCalc_Click(object sender, EventArgs e)
+		{
+			uint num = uint.Parse(outNumeratorStr);
+			uint den = uint.Parse(outDenominatorStr);
+			// Seeds the calculator with the last ratio loaded, so base * num / den is the current P.
+			outputFreqCalcForm = new FrequencyCalcForm((uint)Math.Round(Module1.halApi->out_p_freq_hz[outClkIndex] * den / num), num, den);
+			outputFreqCalcForm.Text = "Calculate OC" + (outClkIndex + 1) + "P Frequency";
+			outputFreqCalcForm.loadButton.Click += outPFreqCalc_LoadClicked;
+			outputFreqCalcForm.ShowDialog();
+		}
+
+		private unsafe void outPFreqCalc_LoadClicked(object sender, EventArgs e)
+		{
+			outNumeratorStr = outputFreqCalcForm.loadedNum32.ToString();
+			outDenominatorStr = outputFreqCalcForm.loadedDen32.ToString();
+			Module1.halApi->out_p_freq_hz[outClkIndex] = (double)outputFreqCalcForm.loadedBaseFreqHz * outputFreqCalcForm.loadedNum32 / outputFreqCalcForm.loadedDen32;
+			OutputChanges_Apply();
+		}
+
+		private unsafe void outNFreqDiv_Click(object sender, EventArgs e)
+		{
+			QueryForm queryForm = new QueryForm("OC" + (outClkIndex + 1) + " N Divider", "P / N", Module1.halApi->out_n_div[outClkIndex], outNDivMin, outNDivMax);
+			queryForm.ShowDialog();
+			outNFreqDiv_Set(queryForm.divVal);
+		}
+
+		/// <summary>The N divider the QueryForm gave: P / divVal becomes N.</summary>
+		private unsafe void outNFreqDiv_Set(long divVal)
+		{
+			Module1.halApi->out_n_div[outClkIndex] = (uint)divVal;
+			OutputChanges_Apply();
+		}
+
+		private unsafe void outFormatCmbBx_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			if (formRefreshing) {
+				return;
+			}
+			Module1.halApi->out_format[outClkIndex] = outFormatCmbBx.SelectedIndex;
+			OutputChanges_Apply();
+		}
 	}
 
 }
