@@ -170,7 +170,7 @@ namespace Jade_C
 		internal static readonly string[] outStatusNames = { "Off", "On", "Error" };
 		/// <summary>The range of the N divider (N = P / divider) the Divider button asks for.</summary>
 		internal const long outNDivMin = 1L;
-		internal const long outNDivMax = 255L;
+		internal const long outNDivMax = 0xFFFFL;
 
 		private void OutputPanel_InitControls()
 		{

@@ -85,7 +85,7 @@ namespace Jade_C
 			pFreqTextBox.Text = (hal->out_p_freq_hz[outClkIndex] / 1000000.0).ToString("F6");
 			pDivTextBox.Text = hal->out_p_div[outClkIndex].ToString();
 			nFreqTextBox.Text = (hal->out_n_freq_hz[outClkIndex] / 1000000.0).ToString("F6");
-			nDivNumUD.Value = Math.Max(nDivNumUD.Minimum, Math.Min(nDivNumUD.Maximum, hal->out_n_div[outClkIndex]));
+			nDivNumUD.Value = hal->out_n_div[outClkIndex];
 			// As OutputClockPanel.outputNFreqUsed: only formats 4 and 7 use the N divider.
 			nDivNumUD.Enabled = formatCmbBx.SelectedIndex == 4 | formatCmbBx.SelectedIndex == 7;
 			formRefreshing = false;
