@@ -76,6 +76,203 @@ namespace Jade_C
             }
         }
 
+        // the register whose bit fields the bit-field pane shows (-1 for none)
+        private int selectedRegAddr = -1;
+
+        private unsafe void InitializeRegisterControls( )
+        {
+            TabPage[ ] regTabPages = { tabPage1, tabPage2, tabPage3, tabPage4, tabPage5, tabPage6, tabPage7 };
+            int[ ] regTabCount = new int[ 7 ];
+
+            // the controls are indexed by register address
+            regNameLabel = new System.Windows.Forms.Label[ 2048 ];
+            regAddrLabel = new System.Windows.Forms.Label[ 2048 ];
+            regValueText = new System.Windows.Forms.TextBox[ 2048 ];
+            for ( int addr = 0 ; addr < 2048 ; addr++ )
+            {
+                sbyte* regName = Module1.jade_reg_name( ( uint ) addr );
+                if ( regName == null )
+                    continue;
+
+                // three registers a row, 228 px apart; the tab pages scroll
+                int tab = Module1.regTabs[ addr ];
+                int x = 6 + ( regTabCount[ tab ] % 3 ) * 228;
+                int y = 6 + ( regTabCount[ tab ] / 3 ) * 22;
+                regTabCount[ tab ]++;
+
+                this.regNameLabel[ addr ] = new System.Windows.Forms.Label( );
+                this.regNameLabel[ addr ].AutoSize = false;
+                this.regNameLabel[ addr ].Location = new System.Drawing.Point( x, y + 3 );
+                this.regNameLabel[ addr ].Size = new System.Drawing.Size( 140, 16 );
+                this.regNameLabel[ addr ].Text = new string( regName );
+                regTabPages[ tab ].Controls.Add( this.regNameLabel[ addr ] );
+
+                this.regAddrLabel[ addr ] = new System.Windows.Forms.Label( );
+                this.regAddrLabel[ addr ].AutoSize = false;
+                this.regAddrLabel[ addr ].Location = new System.Drawing.Point( x + 140, y + 3 );
+                this.regAddrLabel[ addr ].Size = new System.Drawing.Size( 42, 16 );
+                this.regAddrLabel[ addr ].Text = "0x" + addr.ToString( "X3" );
+                regTabPages[ tab ].Controls.Add( this.regAddrLabel[ addr ] );
+
+                // hex value box, read only until double-clicked
+                this.regValueText[ addr ] = new System.Windows.Forms.TextBox( );
+                this.regValueText[ addr ].BorderStyle = BorderStyle.FixedSingle;
+                this.regValueText[ addr ].MaxLength = 2;
+                this.regValueText[ addr ].ReadOnly = true;
+                this.regValueText[ addr ].Location = new System.Drawing.Point( x + 182, y );
+                this.regValueText[ addr ].Size = new System.Drawing.Size( 30, 20 );
+                this.regValueText[ addr ].TextAlign = HorizontalAlignment.Center;
+                this.regValueText[ addr ].Tag = addr;
+                this.regValueText[ addr ].Click += new System.EventHandler( this.regValHex_Click );
+                this.regValueText[ addr ].DoubleClick += new System.EventHandler( this.regValHex_DoubleClick );
+                this.regValueText[ addr ].KeyPress += new KeyPressEventHandler( this.regValHex_KeyPress );
+                this.regValueText[ addr ].KeyDown += new KeyEventHandler( this.regValHex_KeyDown );
+                this.regValueText[ addr ].Leave += new System.EventHandler( this.regValHex_Leave );
+                regTabPages[ tab ].Controls.Add( this.regValueText[ addr ] );
+            }
+        }
+
+        // RegisterForm_StatusRefresh - reads every register into its value box (boxes being
+        // edited are left alone), then the name colours and the bit-field pane follow
+        private void RegisterForm_StatusRefresh( )
+        {
+            for ( int addr = 0 ; addr < 2048 ; addr++ )
+            {
+                if ( regValueText[ addr ] != null && regValueText[ addr ].ReadOnly )
+                    regValueText[ addr ].Text = RegisterRead( addr ).ToString( "X2" );
+            }
+            UpdateRegisterNameColor( );
+            if ( !bitfieldGrpBox.ContainsFocus )
+                BitfieldRefresh( );
+        }
+        private unsafe void UpdateRegisterNameColor( )
+        {
+            for ( int addr = 0 ; addr < 2048 ; addr++ )
+            {
+                if ( regNameLabel[ addr ] == null )
+                    continue;
+                // registers that differ from their default are shown in red
+                if ( HighlightDeltaChk.Checked && Module1.get_reg( Module1.halApi, ( uint ) addr ) != Module1.jade_regs_defaults( ( uint ) addr ) )
+                    regNameLabel[ addr ].ForeColor = Color.Red;
+                else
+                    regNameLabel[ addr ].ForeColor = Color.Black;
+            }
+        }
+
+        // RegisterRead - the register from the DUT when Direct DUT Read/Write is checked,
+        // else from the HAL's register image
+        private unsafe uint RegisterRead( int addr )
+        {
+            if ( dutDirectChkBx.Checked )
+            {
+                byte regValue = 0;
+                Module1.__dev_GuiReadReg( Module1.guiParams, Module1.halApi, ( ushort ) addr, 1, &regValue );
+                return regValue;
+            }
+            return Module1.get_reg( Module1.halApi, ( uint ) addr );
+        }
+        // RegisterWrite - the register to the HAL's register image, and to the DUT when direct
+        private unsafe void RegisterWrite( int addr , uint value )
+        {
+            Module1.put_reg( Module1.halApi, ( uint ) addr, value );
+            if ( dutDirectChkBx.Checked )
+            {
+                byte regValue = ( byte ) value;
+                Module1.__dev_GuiWriteReg( Module1.guiParams, Module1.halApi, ( ushort ) addr, 1, &regValue );
+            }
+        }
+
+        private void regValHex_Click( object sender , EventArgs e )
+        {
+            // the clicked register's bit fields go to the bit-field pane
+            selectedRegAddr = ( int ) ( ( Control ) sender ).Tag;
+            BitfieldRefresh( );
+        }
+        private void regValHex_Process( TextBox regValHexTxt )
+        {
+            int addr = ( int ) regValHexTxt.Tag;
+            uint value;
+
+            // "ESC" and any other text that is not hex leaves the register as it is
+            if ( uint.TryParse( regValHexTxt.Text, System.Globalization.NumberStyles.HexNumber, null, out value ) )
+                RegisterWrite( addr, value );
+
+            // lock the box again and show what the register holds
+            regValHexTxt.ReadOnly = true;
+            regValHexTxt.BackColor = System.Drawing.SystemColors.Control;
+            regValHexTxt.Text = RegisterRead( addr ).ToString( "X2" );
+            UpdateRegisterNameColor( );
+            if ( addr == selectedRegAddr )
+                BitfieldRefresh( );
+        }
+
+        // BitfieldRefresh - shows the selected register's bit names and bit values, bit 7 first,
+        // all locked until a field is double-clicked
+        private unsafe void BitfieldRefresh( )
+        {
+            string[ ] bfNames = new string[ 8 ];
+            uint value = 0;
+            if ( selectedRegAddr >= 0 )
+            {
+                sbyte* bfMap = Module1.jade_bitfield_map( Module1.jade_reg_name( ( uint ) selectedRegAddr ) );
+                if ( bfMap != null )
+                    bfNames = new string( bfMap ).Split( ' ' );
+                value = RegisterRead( selectedRegAddr );
+                bitfieldGrpBox.Text = "Bit Fields: " + new string( Module1.jade_reg_name( ( uint ) selectedRegAddr ) );
+            }
+            for ( int i = 0 ; i < 8 ; i++ )
+            {
+                bfNameText[ i ].Text = bfNames[ i ];
+                bfValueText[ i ].Text = ( selectedRegAddr >= 0 ) ? ( ( value >> ( 7 - i ) ) & 1 ).ToString( ) : "";
+                bfValueText[ i ].ReadOnly = true;
+                bfValueText[ i ].BackColor = System.Drawing.SystemColors.Control;
+            }
+        }
+
+        private void bfName_DoubleClick( object sender , EventArgs e )
+        {
+            int bfIdx = ( int ) ( ( Control ) sender ).Tag;
+            if ( selectedRegAddr < 0 || bfNameText[ bfIdx ].Text == "-" )
+                return;
+
+            // unlock the field's bits: every column of a multi-bit field, else the one bit
+            for ( int i = 0 ; i < 8 ; i++ )
+            {
+                if ( i == bfIdx || ( Module1.IsMultiBitField( bfNameText[ bfIdx ].Text ) && bfNameText[ i ].Text == bfNameText[ bfIdx ].Text ) )
+                {
+                    bfValueText[ i ].ReadOnly = false;
+                    bfValueText[ i ].BackColor = System.Drawing.SystemColors.Window;
+                }
+            }
+        }
+
+        // bitValue_Process - the 0s and 1s typed in the unlocked bit boxes set those bits of the
+        // selected register; any other digit leaves the register as it is
+        private void bitValue_Process( MaskedTextBox bitValueTxt )
+        {
+            uint value = RegisterRead( selectedRegAddr );
+            bool isBits = true;
+
+            for ( int i = 0 ; i < 8 ; i++ )
+            {
+                if ( bfValueText[ i ].ReadOnly )
+                    continue;
+                if ( bfValueText[ i ].Text == "1" )
+                    value |= 1u << ( 7 - i );
+                else if ( bfValueText[ i ].Text == "0" )
+                    value &= ~( 1u << ( 7 - i ) );
+                else
+                    isBits = false;
+            }
+            if ( isBits )
+                RegisterWrite( selectedRegAddr, value );
+
+            if ( regValueText[ selectedRegAddr ].ReadOnly )
+                regValueText[ selectedRegAddr ].Text = RegisterRead( selectedRegAddr ).ToString( "X2" );
+            UpdateRegisterNameColor( );
+            BitfieldRefresh( );
+        }
+
         private void RegisterForm_Load( object sender , EventArgs e )
         {
             // set the default to 1 sec
@@ -225,6 +422,11 @@ namespace Jade_C
                 // Enter on this checkbox switches the fixed-size window to a resizable border.
                 this.FormBorderStyle = FormBorderStyle.Sizable;
             }
+        }
+        private unsafe void RegDumpBtn_Click( object sender , EventArgs e )
+        {
+            // all registers, or only those that differ from their defaults when highlighting
+            Module1.RegisterConfig_Save( Module1.halApi, HighlightDeltaChk.Checked );
         }
         private void bfParse_Click( object sender , EventArgs e )
         {
