@@ -1,0 +1,161 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Jade_C;
+using Xunit;
+
+public unsafe class RegisterFormTests
+{
+    private static object Call(object form, string method, params object[] args)
+    {
+        return typeof(RegisterForm).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+    }
+
+    private static T Field<T>(object form, string name)
+    {
+        return (T)typeof(RegisterForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+    }
+
+    private static RegisterForm NewForm()
+    {
+        if (Module1.halApi == null) {
+            Module1.halApi = (hal_api_s*)Marshal.AllocHGlobal(sizeof(hal_api_s));
+            for (int i = 0; i < sizeof(hal_api_s); i++) {
+                ((byte*)Module1.halApi)[i] = 0;
+            }
+            Module1.init_api(Module1.halApi);
+        }
+        return new RegisterForm();
+    }
+
+    // The first register of the map whose bit names hold a multi-bit field, or any when none.
+    private static int MapRegister(bool multiBit)
+    {
+        int found = -1;
+        for (int addr = 0; addr < 2048; addr++) {
+            sbyte* name = Module1.jade_reg_name((uint)addr);
+            if (name == null) {
+                continue;
+            }
+            if (found < 0) {
+                found = addr;
+            }
+            if (new string(Module1.jade_bitfield_map(name)).Contains("[") == multiBit) {
+                return addr;
+            }
+        }
+        return found;
+    }
+
+    [Fact]
+    public void TheFormListsTheMapsRegistersOnTheirTabs()
+    {
+        using (RegisterForm form = NewForm()) {
+            TextBox[] values = Field<TextBox[]>(form, "regValueText");
+            Label[] names = Field<Label[]>(form, "regNameLabel");
+            int listed = 0;
+            for (int addr = 0; addr < 2048; addr++) {
+                sbyte* name = Module1.jade_reg_name((uint)addr);
+                Assert.Equal(name == null, values[addr] == null);
+                if (name == null) {
+                    continue;
+                }
+                listed++;
+                Assert.Equal(new string(name), names[addr].Text);
+                Assert.Equal("tabPage" + (Module1.regTabs[addr] + 1), values[addr].Parent.Name);
+                Assert.True(values[addr].ReadOnly);
+                Assert.Equal(addr, (int)values[addr].Tag);
+            }
+            Assert.True(listed > 0);
+        }
+    }
+
+    [Fact]
+    public void AHexEditReachesTheHalAndTheDeltaColour()
+    {
+        using (RegisterForm form = NewForm()) {
+            int addr = MapRegister(false);
+            uint def = Module1.jade_regs_defaults((uint)addr);
+            TextBox box = Field<TextBox[]>(form, "regValueText")[addr];
+            Label name = Field<Label[]>(form, "regNameLabel")[addr];
+            Field<CheckBox>(form, "HighlightDeltaChk").Checked = true;
+
+            Call(form, "regValHex_DoubleClick", box, EventArgs.Empty);
+            box.Text = ((def ^ 0xA5) & 0xFF).ToString("X");
+            Call(form, "regValHex_Process", box);
+            Assert.Equal((def ^ 0xA5) & 0xFF, Module1.get_reg(Module1.halApi, (uint)addr));
+            Assert.True(box.ReadOnly);
+            Assert.Equal(Color.Red, name.ForeColor);
+
+            Call(form, "regValHex_DoubleClick", box, EventArgs.Empty);
+            box.Text = def.ToString("X2");
+            Call(form, "regValHex_Process", box);
+            Assert.Equal(Color.Black, name.ForeColor);
+        }
+    }
+
+    [Theory]
+    [InlineData("ESC")]
+    [InlineData("")]
+    public void EscapeOrTextThatIsNotHexRestoresTheValue(string text)
+    {
+        using (RegisterForm form = NewForm()) {
+            int addr = MapRegister(false);
+            uint before = Module1.get_reg(Module1.halApi, (uint)addr);
+            TextBox box = Field<TextBox[]>(form, "regValueText")[addr];
+            Call(form, "regValHex_DoubleClick", box, EventArgs.Empty);
+            box.Text = text;
+            Call(form, "regValHex_Process", box);
+            Assert.Equal(before, Module1.get_reg(Module1.halApi, (uint)addr));
+            Assert.Equal(before.ToString("X2"), box.Text);
+            Assert.True(box.ReadOnly);
+        }
+    }
+
+    [Fact]
+    public void ABitEditChangesTheRegister()
+    {
+        using (RegisterForm form = NewForm()) {
+            int addr = MapRegister(false);
+            uint before = Module1.get_reg(Module1.halApi, (uint)addr);
+            TextBox[] bfNames = Field<TextBox[]>(form, "bfNameText");
+            MaskedTextBox[] bfValues = Field<MaskedTextBox[]>(form, "bfValueText");
+            Call(form, "regValHex_Click", Field<TextBox[]>(form, "regValueText")[addr], EventArgs.Empty);
+            Assert.Equal(new string(Module1.jade_bitfield_map(Module1.jade_reg_name((uint)addr))), string.Join(" ", Array.ConvertAll(bfNames, t => t.Text)));
+            Assert.Equal(((before >> 7) & 1).ToString(), bfValues[0].Text);
+
+            int col = Array.FindIndex(bfNames, t => t.Text != "-");
+            Call(form, "bfValue_Click", bfValues[col], EventArgs.Empty);
+            Assert.False(bfValues[col].ReadOnly);
+            bfValues[col].Text = (((before >> (7 - col)) & 1) ^ 1).ToString();
+            Call(form, "bitValue_Process", bfValues[col]);
+            Assert.Equal(before ^ (1u << (7 - col)), Module1.get_reg(Module1.halApi, (uint)addr));
+            Assert.True(bfValues[col].ReadOnly);
+            Module1.put_reg(Module1.halApi, (uint)addr, before);
+        }
+    }
+
+    [Fact]
+    public void ANameUnlocksItsWholeFieldAndAnUnusedBitNothing()
+    {
+        using (RegisterForm form = NewForm()) {
+            TextBox[] bfNames = Field<TextBox[]>(form, "bfNameText");
+            MaskedTextBox[] bfValues = Field<MaskedTextBox[]>(form, "bfValueText");
+            Call(form, "regValHex_Click", Field<TextBox[]>(form, "regValueText")[MapRegister(true)], EventArgs.Empty);
+            int col = Array.FindIndex(bfNames, t => t.Text.Contains("["));
+            Call(form, "bfName_DoubleClick", bfNames[col], EventArgs.Empty);
+            for (int i = 0; i < 8; i++) {
+                Assert.Equal(bfNames[i].Text != bfNames[col].Text, bfValues[i].ReadOnly);
+            }
+
+            Call(form, "BitfieldRefresh");
+            int unused = Array.FindIndex(bfNames, t => t.Text == "-");
+            if (unused >= 0) {
+                Call(form, "bfName_DoubleClick", bfNames[unused], EventArgs.Empty);
+                Assert.True(bfValues[unused].ReadOnly);
+            }
+        }
+    }
+}
