@@ -30,23 +30,16 @@ public unsafe class RegisterFormTests
         return new RegisterForm();
     }
 
-    // The first register of the map whose bit names hold a multi-bit field, or any when none.
-    private static int MapRegister(bool multiBit)
+    // The first register of the map whose bit names hold all of the given marks.
+    private static int MapRegister(params string[] marks)
     {
-        int found = -1;
         for (int addr = 0; addr < 2048; addr++) {
             sbyte* name = Module1.jade_reg_name((uint)addr);
-            if (name == null) {
-                continue;
-            }
-            if (found < 0) {
-                found = addr;
-            }
-            if (new string(Module1.jade_bitfield_map(name)).Contains("[") == multiBit) {
+            if (name != null && Array.TrueForAll(marks, new string(Module1.jade_bitfield_map(name)).Contains)) {
                 return addr;
             }
         }
-        return found;
+        return -1;
     }
 
     [Fact]
@@ -73,10 +66,28 @@ public unsafe class RegisterFormTests
     }
 
     [Fact]
+    public void RefreshShowsTheHalsImageAndLeavesABoxBeingEditedAlone()
+    {
+        using (RegisterForm form = NewForm()) {
+            int addr = MapRegister();
+            TextBox[] values = Field<TextBox[]>(form, "regValueText");
+            int other = Array.FindIndex(values, addr + 1, t => t != null);
+            uint before = Module1.get_reg(Module1.halApi, (uint)addr);
+            Module1.put_reg(Module1.halApi, (uint)addr, before ^ 0x3C);
+            Call(form, "regValHex_DoubleClick", values[other], EventArgs.Empty);
+            values[other].Text = "7";
+            Call(form, "RegisterForm_StatusRefresh");
+            Assert.Equal((before ^ 0x3C).ToString("X2"), values[addr].Text);
+            Assert.Equal("7", values[other].Text);
+            Module1.put_reg(Module1.halApi, (uint)addr, before);
+        }
+    }
+
+    [Fact]
     public void AHexEditReachesTheHalAndTheDeltaColour()
     {
         using (RegisterForm form = NewForm()) {
-            int addr = MapRegister(false);
+            int addr = MapRegister();
             uint def = Module1.jade_regs_defaults((uint)addr);
             TextBox box = Field<TextBox[]>(form, "regValueText")[addr];
             Label name = Field<Label[]>(form, "regNameLabel")[addr];
@@ -102,7 +113,7 @@ public unsafe class RegisterFormTests
     public void EscapeOrTextThatIsNotHexRestoresTheValue(string text)
     {
         using (RegisterForm form = NewForm()) {
-            int addr = MapRegister(false);
+            int addr = MapRegister();
             uint before = Module1.get_reg(Module1.halApi, (uint)addr);
             TextBox box = Field<TextBox[]>(form, "regValueText")[addr];
             Call(form, "regValHex_DoubleClick", box, EventArgs.Empty);
@@ -118,7 +129,7 @@ public unsafe class RegisterFormTests
     public void ABitEditChangesTheRegister()
     {
         using (RegisterForm form = NewForm()) {
-            int addr = MapRegister(false);
+            int addr = MapRegister();
             uint before = Module1.get_reg(Module1.halApi, (uint)addr);
             TextBox[] bfNames = Field<TextBox[]>(form, "bfNameText");
             MaskedTextBox[] bfValues = Field<MaskedTextBox[]>(form, "bfValueText");
@@ -143,7 +154,7 @@ public unsafe class RegisterFormTests
         using (RegisterForm form = NewForm()) {
             TextBox[] bfNames = Field<TextBox[]>(form, "bfNameText");
             MaskedTextBox[] bfValues = Field<MaskedTextBox[]>(form, "bfValueText");
-            Call(form, "regValHex_Click", Field<TextBox[]>(form, "regValueText")[MapRegister(true)], EventArgs.Empty);
+            Call(form, "regValHex_Click", Field<TextBox[]>(form, "regValueText")[MapRegister("[", "-")], EventArgs.Empty);
             int col = Array.FindIndex(bfNames, t => t.Text.Contains("["));
             Call(form, "bfName_DoubleClick", bfNames[col], EventArgs.Empty);
             for (int i = 0; i < 8; i++) {
@@ -152,10 +163,8 @@ public unsafe class RegisterFormTests
 
             Call(form, "BitfieldRefresh");
             int unused = Array.FindIndex(bfNames, t => t.Text == "-");
-            if (unused >= 0) {
-                Call(form, "bfName_DoubleClick", bfNames[unused], EventArgs.Empty);
-                Assert.True(bfValues[unused].ReadOnly);
-            }
+            Call(form, "bfName_DoubleClick", bfNames[unused], EventArgs.Empty);
+            Assert.True(bfValues[unused].ReadOnly);
         }
     }
 }
