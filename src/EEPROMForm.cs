@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
 using Microsoft.VisualBasic.CompilerServices;
 
 namespace Jade_C
@@ -1069,6 +1071,393 @@ namespace Jade_C
                     butVerifyEeprom.Enabled = false;
             }
 
+        }
+
+        /// <summary>
+        /// Shows only the group of the form's mode and fills its lists. The sizes are in Kbit, each
+        /// item holding its size in bytes; the SCLK items hold the frequency in kHz.
+        /// </summary>
+        private void EEPROMForm_Load(object sender, System.EventArgs e)
+        {
+            grpCreateImage.Visible = formMode == __dev_EEPROMModesE.EEPROM_CREATE_IMAGE;
+            grpEEPROMWrite.Visible = formMode == __dev_EEPROMModesE.EEPROM_WRITE;
+            grpDumpEEPROM.Visible = formMode == __dev_EEPROMModesE.EEPROM_DUMP;
+            grpVerifyEEPROM.Visible = formMode == __dev_EEPROMModesE.EEPROM_VERIFY;
+            foreach (ComboBox sizeList in new ComboBox[] { cmbSize, cmbWriteSize, cmbDumpSize, cmbEepromSize })
+            {
+                for (int kbits = 8; kbits <= 256; kbits *= 2)
+                    sizeList.Items.Add(new ComboBoxPair(kbits + " Kbit", kbits * 128));
+                sizeList.SelectedIndex = 3;
+            }
+            cmbPageSize.Items.AddRange(new object[] { "16", "32", "64", "256" });
+            cmbPageSize.SelectedIndex = 1;
+            cmbSCLKFreq.Items.AddRange(new object[] { new ComboBoxPair("0.5 MHz", 500), new ComboBoxPair("1 MHz", 1000), new ComboBoxPair("2 MHz", 2000), new ComboBoxPair("5 MHz", 5000), new ComboBoxPair("10 MHz", 10000) });
+            cmbSCLKFreq.SelectedIndex = 1;
+            grpEEPROMWrite.Text = grpEEPROMWrite.Text.Replace("???", Module1.wm == __dev_BoardModes.OFF_BOARD_EVAL ? "Board EEPROM" : "DUT EEPROM");
+            setReservedChkBoxes();
+        }
+
+        /// <summary>
+        /// Builds the image from the used configuration files (an empty name is not used) and saves
+        /// it to txtImageFile. Image bytes 0..15 are the header, 16-bit values low byte first as in
+        /// the branch table: 0-1 image length, 2-3 common block start (16), 4-5 common block
+        /// length, 6 number of configurations, 7 zero, 8-15 the branch start table (0xFF 0xFF for
+        /// an unused configuration). Then the common block (the settings every used configuration
+        /// makes alike) and each configuration's branch (its other settings and its waits). Waits
+        /// are counted in periods of the chosen SCLK (waitUnit in us).
+        /// </summary>
+        private unsafe void butCreate_Click(object sender, System.EventArgs e)
+        {
+            string[] configFiles = { txtConfig0.Text, txtConfig1.Text, txtConfig2.Text, txtConfig3.Text };
+            jade_mfg_data_s*[] mfgData = new jade_mfg_data_s*[4];
+            jade_eeprom_data_s* eeData = (jade_eeprom_data_s*)AllocZeroed(sizeof(jade_eeprom_data_s));
+            try
+            {
+                int first = -1;
+                int used = 0;
+                for (int branch = 0; branch < 4; branch++)
+                {
+                    if (configFiles[branch] == "")
+                        continue;
+                    mfgData[branch] = (jade_mfg_data_s*)AllocZeroed(sizeof(jade_mfg_data_s));
+                    if (Module1.MfgFile_Read(configFiles[branch], mfgData[branch]) < 0)
+                    {
+                        Module1.MessageError("Cannot read the configuration file " + configFiles[branch] + "!", "EEPROM Error");
+                        return;
+                    }
+                    if (first < 0)
+                        first = branch;
+                    used++;
+                }
+                if (first < 0)
+                {
+                    Module1.MessageError("No configuration file is given!", "EEPROM Error");
+                    return;
+                }
+
+                MarkCommonSettings(mfgData, used);
+                eeData->waitUnit = 1000.0 / ((ComboBoxPair)cmbSCLKFreq.SelectedItem).Value;
+                mfgData[first]->commonFlag = 1;
+                Module1.jade_mfgdata_to_commoncode(eeData, first, mfgData[first], 16);
+                int length = 16 + eeData->commonLength;
+                for (int i = 8; i < 16; i++)
+                    eeData->image[i] = 0xFF;
+                for (int branch = 0; branch < 4; branch++)
+                {
+                    if (mfgData[branch] != null)
+                        length += Module1.jade_mfgdata_to_branchcode(eeData, branch, mfgData[branch], length);
+                }
+                eeData->image[0] = (short)(length & 255);
+                eeData->image[1] = (short)(length >> 8);
+                eeData->image[2] = 16;
+                eeData->image[3] = 0;
+                eeData->image[4] = (short)(eeData->commonLength & 255);
+                eeData->image[5] = (short)(eeData->commonLength >> 8);
+                eeData->image[6] = (short)used;
+                eeData->image[7] = 0;
+
+                byte[] image = new byte[length];
+                for (int i = 0; i < length; i++)
+                    image[i] = (byte)eeData->image[i];
+                string refusal = ImageSize_Check(image.Length, cmbSize);
+                if (refusal != null)
+                {
+                    Module1.MessageError(refusal, "EEPROM Error");
+                    return;
+                }
+                ImageFile_Write(txtImageFile.Text, image, saveFileDialog.FilterIndex);
+            }
+            finally
+            {
+                for (int branch = 0; branch < 4; branch++)
+                {
+                    if (mfgData[branch] != null)
+                        Marshal.FreeHGlobal((IntPtr)mfgData[branch]);
+                }
+                Marshal.FreeHGlobal((IntPtr)eeData);
+            }
+        }
+
+        private static unsafe void* AllocZeroed(int size)
+        {
+            IntPtr block = Marshal.AllocHGlobal(size);
+            Marshal.Copy(new byte[size], 0, block, size);
+            return (void*)block;
+        }
+
+        /// <summary>
+        /// Turns into common settings (type 1) the register writes (type 2) that every used
+        /// configuration makes with the same value.
+        /// </summary>
+        private static unsafe void MarkCommonSettings(jade_mfg_data_s*[] mfgData, int used)
+        {
+            Dictionary<int, int> users = new Dictionary<int, int>();
+            for (int pass = 0; pass < 2; pass++)
+            {
+                for (int branch = 0; branch < 4; branch++)
+                {
+                    if (mfgData[branch] == null)
+                        continue;
+                    jade_mfg_entry_s* entries = &mfgData[branch]->entries;
+                    HashSet<int> seen = new HashSet<int>();
+                    for (int i = 0; i < mfgData[branch]->entryCount; i++)
+                    {
+                        if (entries[i].type != 2)
+                            continue;
+                        int setting = (entries[i].address << 8) | (entries[i].value & 255);
+                        if (pass == 0 && seen.Add(setting))
+                            users[setting] = (users.ContainsKey(setting) ? users[setting] : 0) + 1;
+                        else if (pass == 1 && users[setting] == used)
+                            entries[i].type = 1;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The refusal of an image of length bytes for the size chosen in sizeList, the last 12
+        /// bytes kept free when they are reserved; null when the image fits.
+        /// </summary>
+        private static string ImageSize_Check(int length, ComboBox sizeList)
+        {
+            int usable = UsableSize(sizeList);
+            if (length > usable)
+                return "The image (" + length + " bytes) does not fit in the " + sizeList.Text + " EEPROM (" + usable + " bytes usable)!";
+            return null;
+        }
+
+        private static int UsableSize(ComboBox sizeList)
+        {
+            return ((ComboBoxPair)sizeList.SelectedItem).Value - (Module1.Reserve12Bytes ? 12 : 0);
+        }
+
+        /// <summary>
+        /// Writes data from address 0 as ASCII hex (16 bytes a line), Intel HEX or Motorola
+        /// S-record (S1), by the file's extension (.txt, .hex, .rec), else by the save dialog's
+        /// filter index (1, 2, 3; 4 gives ASCII hex).
+        /// </summary>
+        private static void ImageFile_Write(string fileName, byte[] data, int filterIndex)
+        {
+            string extension = Path.GetExtension(fileName).ToLowerInvariant();
+            int format = extension == ".txt" ? 1 : extension == ".hex" ? 2 : extension == ".rec" ? 3 : filterIndex;
+            List<string> lines = new List<string>();
+            for (int address = 0; address < data.Length; address += 16)
+            {
+                int count = Math.Min(16, data.Length - address);
+                string bytes = BitConverter.ToString(data, address, count).Replace("-", format == 2 || format == 3 ? "" : " ");
+                int sum = (address >> 8) + (address & 255);
+                for (int i = 0; i < count; i++)
+                    sum += data[address + i];
+                if (format == 2)
+                    lines.Add(":" + count.ToString("X2") + address.ToString("X4") + "00" + bytes + ((-(sum + count)) & 255).ToString("X2"));
+                else if (format == 3)
+                    lines.Add("S1" + (count + 3).ToString("X2") + address.ToString("X4") + bytes + (~(sum + count + 3) & 255).ToString("X2"));
+                else
+                    lines.Add(bytes);
+            }
+            if (format == 2)
+                lines.Add(":00000001FF");
+            else if (format == 3)
+                lines.Add("S9030000FC");
+            try
+            {
+                File.WriteAllLines(fileName, lines);
+            }
+            catch (Exception ex)
+            {
+                Module1.MessageError("Cannot write the file " + fileName + "! " + ex.Message, "EEPROM Error");
+            }
+        }
+
+        /// <summary>
+        /// Reads an image in any of the three formats, told by each line's start: ':' Intel HEX
+        /// (data records), 'S' S-record (S1, S2, S3 data records), else ASCII hex bytes that follow
+        /// on. Bytes no record gives are 0xFF. Null after an error message when the file cannot be
+        /// read.
+        /// </summary>
+        private static byte[] ImageFile_Read(string fileName)
+        {
+            List<byte> data = new List<byte>();
+            try
+            {
+                foreach (string text in File.ReadAllLines(fileName))
+                {
+                    string line = text.Trim();
+                    if (line.StartsWith(":") || line.StartsWith("S"))
+                    {
+                        int skip = line[0] == ':' ? 1 : 2;
+                        byte[] record = new byte[(line.Length - skip) / 2];
+                        for (int i = 0; i < record.Length; i++)
+                            record[i] = Convert.ToByte(line.Substring(skip + 2 * i, 2), 16);
+                        int addressSize = line[0] == ':' ? 2 : line[1] - '0' + 1;
+                        if ((line[0] == ':' && record[3] != 0) || (line[0] == 'S' && (line[1] < '1' || line[1] > '3')))
+                            continue;
+                        int address = 0;
+                        for (int i = 0; i < addressSize; i++)
+                            address = (address << 8) | record[1 + i];
+                        int first = line[0] == ':' ? 4 : 1 + addressSize;
+                        int count = line[0] == ':' ? record[0] : record[0] - addressSize - 1;
+                        while (data.Count < address + count)
+                            data.Add(0xFF);
+                        for (int i = 0; i < count; i++)
+                            data[address + i] = record[first + i];
+                    }
+                    else
+                    {
+                        foreach (string word in line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries))
+                            data.Add(Convert.ToByte(word, 16));
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Module1.MessageError("Cannot read the image file " + fileName + "! " + ex.Message, "EEPROM Error");
+                return null;
+            }
+            return data.ToArray();
+        }
+
+        /// <summary>
+        /// Reads size bytes from address 0 of the EEPROM the board mode names: the board's
+        /// (OFF_BOARD_EVAL) or the DUT's (ON_BOARD_EVAL). Null after an error message on failure.
+        /// </summary>
+        private static unsafe byte[] Eeprom_Read(int size)
+        {
+            byte[] data = new byte[size];
+            int status;
+            fixed (byte* eeValue = data)
+            {
+                if (Module1.wm == __dev_BoardModes.OFF_BOARD_EVAL)
+                    status = Module1.zlJadeIo_EvalBrdEepromRead(Module1.evalBoard, 0, (ushort)size, eeValue);
+                else
+                    status = Module1.zlJadeIo_DutEepromRead(Module1.evalBoard, 0, (ushort)size, eeValue);
+            }
+            if (status != 0)
+            {
+                Module1.MessageError("EEPROM read failed! USB error " + Module1.zlJadeIo_UsbError() + ".", "EEPROM Error");
+                return null;
+            }
+            return data;
+        }
+
+        /// <summary>
+        /// Writes data from address 0 of the EEPROM the board mode names, in pages of
+        /// Module1.EEPROMPageSize. False after an error message on failure.
+        /// </summary>
+        private static unsafe bool Eeprom_Write(byte[] data)
+        {
+            int status;
+            fixed (byte* eeValue = data)
+            {
+                if (Module1.wm == __dev_BoardModes.OFF_BOARD_EVAL)
+                    status = Module1.zlJadeIo_EvalBrdEepromWrite(Module1.evalBoard, 0, (ushort)data.Length, eeValue, Module1.EEPROMPageSize);
+                else
+                    status = Module1.zlJadeIo_DutEepromWrite(Module1.evalBoard, 0, (ushort)data.Length, eeValue, (ushort)Module1.EEPROMPageSize);
+            }
+            if (status != 0)
+            {
+                Module1.MessageError("EEPROM write failed! USB error " + Module1.zlJadeIo_UsbError() + ".", "EEPROM Error");
+                return false;
+            }
+            return true;
+        }
+
+        private void butImageBrowse_Click(object sender, System.EventArgs e)
+        {
+            openFileDialog.FileName = txtImageName.Text;
+            openFileDialog.Filter = "ASCII Hex (*.txt)|*.txt|Intel HEX (*.hex)|*.hex|Motorola S-Record (*.rec)|*.rec|Show All Files (*.*)|*.*";
+            openFileDialog.Title = "Browse EEPROM Image Files";
+            if ((openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) && (openFileDialog.FileName != ""))
+            {
+                txtImageName.Text = openFileDialog.FileName;
+                tipFileName.SetToolTip(txtImageName, openFileDialog.FileName);
+            }
+        }
+
+        private void butWrite_Click(object sender, System.EventArgs e)
+        {
+            byte[] image = ImageFile_Read(txtImageName.Text);
+            if (image == null)
+                return;
+            string refusal = ImageSize_Check(image.Length, cmbWriteSize);
+            if (refusal != null)
+            {
+                Module1.MessageError(refusal, "EEPROM Error");
+                return;
+            }
+            if (Eeprom_Write(image))
+                txtMemDump.Text = "Wrote " + image.Length + " bytes of " + txtImageName.Text + ".";
+        }
+
+        /// <summary>
+        /// Shows the chosen size of the EEPROM as a hex dump, 16 bytes a line after the address.
+        /// </summary>
+        private void butRead_Click(object sender, System.EventArgs e)
+        {
+            byte[] data = Eeprom_Read(((ComboBoxPair)cmbWriteSize.SelectedItem).Value);
+            if (data == null)
+                return;
+            System.Text.StringBuilder dump = new System.Text.StringBuilder();
+            for (int address = 0; address < data.Length; address += 16)
+                dump.Append(address.ToString("X4") + ": " + BitConverter.ToString(data, address, Math.Min(16, data.Length - address)).Replace("-", " ") + "\r\n");
+            txtMemDump.Text = dump.ToString();
+        }
+
+        private unsafe void butStatus_Click(object sender, System.EventArgs e)
+        {
+            byte eeStatus;
+            if (Module1.zlJadeIo_EvalBrdEepromStatusGet(Module1.evalBoard, &eeStatus) != 0)
+                Module1.MessageError("EEPROM status read failed! USB error " + Module1.zlJadeIo_UsbError() + ".", "EEPROM Error");
+            else
+                txtMemDump.Text = "EEPROM status register: 0x" + eeStatus.ToString("X2");
+        }
+
+        /// <summary>
+        /// Erases by writing 0xFF over the chosen size, less the reserved last 12 bytes.
+        /// </summary>
+        private void butErase_Click(object sender, System.EventArgs e)
+        {
+            byte[] blank = new byte[UsableSize(cmbWriteSize)];
+            for (int i = 0; i < blank.Length; i++)
+                blank[i] = 0xFF;
+            if (Eeprom_Write(blank))
+                txtMemDump.Text = "Erased " + blank.Length + " bytes.";
+        }
+
+        private void butDumpFile_Click(object sender, System.EventArgs e)
+        {
+            byte[] data = Eeprom_Read(((ComboBoxPair)cmbDumpSize.SelectedItem).Value);
+            if (data != null)
+                ImageFile_Write(txtDumpFile.Text, data, saveFileDialog.FilterIndex);
+        }
+
+        /// <summary>
+        /// Compares the EEPROM with the image file over the image's length and tells the first
+        /// difference, or that they match.
+        /// </summary>
+        private void butVerifyEeprom_Click(object sender, System.EventArgs e)
+        {
+            byte[] image = ImageFile_Read(txtVerifyFileName.Text);
+            if (image == null)
+                return;
+            string refusal = ImageSize_Check(image.Length, cmbEepromSize);
+            if (refusal != null)
+            {
+                Module1.MessageError(refusal, "EEPROM Error");
+                return;
+            }
+            byte[] data = Eeprom_Read(image.Length);
+            if (data == null)
+                return;
+            for (int address = 0; address < image.Length; address++)
+            {
+                if (data[address] != image[address])
+                {
+                    Module1.MessageError("The EEPROM differs from the file at address 0x" + address.ToString("X4") + ": EEPROM 0x" + data[address].ToString("X2") + ", file 0x" + image[address].ToString("X2") + ".", "EEPROM Verify");
+                    return;
+                }
+            }
+            Module1.MessageError("The EEPROM matches the file (" + image.Length + " bytes).", "EEPROM Verify");
         }
 
     }
