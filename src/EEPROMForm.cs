@@ -1125,6 +1125,7 @@ namespace Jade_C
                         Module1.MessageError("Cannot read the configuration file " + configFiles[branch] + "!", "EEPROM Error");
                         return;
                     }
+                    mfgData[branch]->branchFlag = 1;
                     if (first < 0)
                         first = branch;
                     used++;
