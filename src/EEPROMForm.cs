@@ -1363,6 +1363,22 @@ namespace Jade_C
             return true;
         }
 
+        /// <summary>
+        /// Reads an image file for the size chosen in sizeList; null after an error message when
+        /// it cannot be read or does not fit.
+        /// </summary>
+        private static byte[] ImageFile_Load(string fileName, ComboBox sizeList)
+        {
+            byte[] image = ImageFile_Read(fileName);
+            string refusal = image == null ? null : ImageSize_Check(image.Length, sizeList);
+            if (refusal != null)
+            {
+                Module1.MessageError(refusal, "EEPROM Error");
+                return null;
+            }
+            return image;
+        }
+
         private void butImageBrowse_Click(object sender, System.EventArgs e)
         {
             openFileDialog.FileName = txtImageName.Text;
@@ -1377,15 +1393,9 @@ namespace Jade_C
 
         private void butWrite_Click(object sender, System.EventArgs e)
         {
-            byte[] image = ImageFile_Read(txtImageName.Text);
+            byte[] image = ImageFile_Load(txtImageName.Text, cmbWriteSize);
             if (image == null)
                 return;
-            string refusal = ImageSize_Check(image.Length, cmbWriteSize);
-            if (refusal != null)
-            {
-                Module1.MessageError(refusal, "EEPROM Error");
-                return;
-            }
             if (Eeprom_Write(image))
                 txtMemDump.Text = "Wrote " + image.Length + " bytes of " + txtImageName.Text + ".";
         }
@@ -1438,15 +1448,9 @@ namespace Jade_C
         /// </summary>
         private void butVerifyEeprom_Click(object sender, System.EventArgs e)
         {
-            byte[] image = ImageFile_Read(txtVerifyFileName.Text);
+            byte[] image = ImageFile_Load(txtVerifyFileName.Text, cmbEepromSize);
             if (image == null)
                 return;
-            string refusal = ImageSize_Check(image.Length, cmbEepromSize);
-            if (refusal != null)
-            {
-                Module1.MessageError(refusal, "EEPROM Error");
-                return;
-            }
             byte[] data = Eeprom_Read(image.Length);
             if (data == null)
                 return;
