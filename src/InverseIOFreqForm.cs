@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace Jade_C
@@ -249,6 +250,33 @@ namespace Jade_C
             {
                 this.inverseIOFreqText_Process((TextBox)(sender));
             }
+        }
+
+
+        private void inverseIOFreqText_Process(TextBox caller)
+        {
+            // The typed MHz is kept to the Hz as freqF * freqN / freqM with freqN = freqM = 1, so
+            // the Escape branch restores it; text that does not parse keeps the old value.
+            Double typedMHz;
+            if (Double.TryParse(caller.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out typedMHz)
+                && typedMHz >= 0 && typedMHz * 1e6 <= uint.MaxValue)
+            {
+                this.freqF = (uint)Math.Round(typedMHz * 1e6);
+                this.freqN = 1;
+                this.freqM = 1;
+            }
+
+            this.inverseIOFreqText_KeyDown(caller, new KeyEventArgs(Keys.Escape));
+        }
+
+
+        private unsafe void inverseIODoneButton_Click(object sender, EventArgs e)
+        {
+            // The list runs IC1..IC3, OC1..OC3, XA: its index is the HAL's clock number 0..6.
+            Module1.halApi->inv_clock_sel = this.inverseIOFreqSel.SelectedIndex;
+            Module1.halApi->inv_freq_hz = this.freqM >= 1 ? (double)this.freqN * (double)this.freqF / this.freqM : 0.0;
+            this.DialogResult = DialogResult.OK;
+            this.Close();
         }
     }
 }

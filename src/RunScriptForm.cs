@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
+using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace Jade_C
@@ -320,6 +322,179 @@ namespace Jade_C
 					saveScriptDialog.FileName = openScriptDialog.FileName;
 				}
 			}
+		}
+
+		private void scriptLoadBtn_Click(object sender, EventArgs e)
+		{
+			bool isRead = true;
+			try
+			{
+				scriptCmdRichText.Text = File.ReadAllText(scriptFileName.Text);
+				ScriptLog("Loaded " + scriptFileName.Text);
+			}
+			catch (Exception ex)
+			{
+				ScriptLog("Cannot read " + scriptFileName.Text + ": " + ex.Message);
+				isRead = false;
+			}
+
+			// Customer mode shows only the file group, so Load also carries the file out and a
+			// failure is told in a message instead of the hidden log.
+			if (Module1.isInCustomerMode())
+			{
+				RunOK = false;
+				if (isRead)
+				{
+					scriptExecuteBtn_Click(sender, e);
+				}
+				if (!RunOK)
+				{
+					Module1.MessageError("The DUT configuration file " + scriptFileName.Text + " could not be loaded.", "Load DUT Configuration File");
+				}
+			}
+		}
+
+		private void scriptValidateBtn_Click(object sender, EventArgs e)
+		{
+			string[] lines = scriptCmdRichText.Lines;
+			int faults = 0;
+			for (int index = 0; index < lines.Length; index++)
+			{
+				int address;
+				int value;
+				if (ScriptLine_Check(index, lines[index], out address, out value) < 0)
+				{
+					faults++;
+				}
+			}
+			ScriptLog("Validated " + lines.Length + " lines: " + faults + " bad");
+		}
+
+		/// <summary>
+		/// Writes each register of the script to the HAL's register image and, when the board is
+		/// connected, to the DUT; waits are honoured and bad lines reported and skipped. RunOK
+		/// tells whether every line could be carried out.
+		/// </summary>
+		private unsafe void scriptExecuteBtn_Click(object sender, EventArgs e)
+		{
+			string[] lines = scriptCmdRichText.Lines;
+			int writes = 0;
+			int waits = 0;
+			int faults = 0;
+			if (reInitChkBx.Checked)
+			{
+				// The HAL and the DUT back to their defaults: the register map's defaults go to
+				// the HAL's register image and, when connected, to the DUT.
+				ScriptLog("Re-initializing the DUT");
+				Module1.__dev_DefaultsForDevMode(Module1.halApi);
+				for (uint address = 0; address < 2048; address++)
+				{
+					if (Module1.jade_reg_name(address) != null)
+					{
+						byte regValue = Module1.jade_regs_defaults(address);
+						Module1.__dev_GuiWriteReg(Module1.guiParams, Module1.halApi, (ushort)address, 1, &regValue, false);
+					}
+				}
+			}
+			ScriptLog("Executing " + lines.Length + " lines");
+			for (int index = 0; index < lines.Length; index++)
+			{
+				int address;
+				int value;
+				int type = ScriptLine_Check(index, lines[index], out address, out value);
+				if (type == 2)
+				{
+					byte regValue = (byte)value;
+					Module1.__dev_GuiWriteReg(Module1.guiParams, Module1.halApi, (ushort)address, 1, &regValue, false);
+					writes++;
+				}
+				else if (type == 3)
+				{
+					ScriptLog("Line " + (index + 1) + ": wait " + address + " ms");
+					Thread.Sleep(address);
+					waits++;
+				}
+				else if (type < 0)
+				{
+					faults++;
+				}
+			}
+			RunOK = faults == 0;
+			ScriptLog("Executed " + writes + " writes and " + waits + " waits, " + faults + " bad lines skipped");
+		}
+
+		private unsafe void scriptSaveBtn_Click(object sender, EventArgs e)
+		{
+			if (scriptFileName.Text == "")
+			{
+				scriptSaveAsBtn_Click(sender, e);
+			}
+			else if (Module1.MfgFile_Write(scriptFileName.Text, Module1.halApi))
+			{
+				ScriptLog("Saved the configuration to " + scriptFileName.Text);
+			}
+			else
+			{
+				ScriptLog("Cannot write " + scriptFileName.Text);
+			}
+		}
+
+		private void scriptSaveAsBtn_Click(object sender, EventArgs e)
+		{
+			if ((saveScriptDialog.ShowDialog() == DialogResult.OK) && (saveScriptDialog.FileName != ""))
+			{
+				scriptFileName.Text = saveScriptDialog.FileName;
+				scriptSaveBtn_Click(sender, e);
+			}
+		}
+
+		/// <summary>
+		/// Asks for the frequency of one clock, then inverse_cfg fills the HAL's configuration from
+		/// its register image and the main window's panels show it.
+		/// </summary>
+		private unsafe void scriptInverseBtn_Click(object sender, EventArgs e)
+		{
+			using (InverseIOFreqForm inverseForm = new InverseIOFreqForm())
+			{
+				if (inverseForm.ShowDialog() == DialogResult.OK)
+				{
+					Module1.inverse_cfg(Module1.halApi);
+					if (Module1.HalUtil_GetMessage(Module1.guiParams, Module1.halApi, GuiLogCategoryE.CLAC_HAL_CATEGORY))
+					{
+						ScriptLog("Inverse configuration done");
+					}
+					else
+					{
+						ScriptLog("Inverse configuration failed");
+					}
+					Module1.mainForm?.PanelsRefresh();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Checks one script line: a register write needs an address of the register map and a
+		/// byte value. A fault goes to the log with its line number. Returns the line's type (2
+		/// write, 3 wait, 0 blank or comment) or -1 when it is bad.
+		/// </summary>
+		private unsafe int ScriptLine_Check(int index, string line, out int address, out int value)
+		{
+			int type = Module1.MfgLine_Parse(line, out address, out value);
+			if (type < 0)
+			{
+				ScriptLog("Line " + (index + 1) + ": not a register write (address, byte value) or a wait: " + line.Trim());
+			}
+			else if ((type == 2) && (Module1.jade_reg_name((uint)address) == null))
+			{
+				ScriptLog("Line " + (index + 1) + ": 0x" + address.ToString("X3") + " is not a register of the map");
+				type = -1;
+			}
+			return type;
+		}
+
+		private void ScriptLog(string text)
+		{
+			scriptLogRichText.AppendText(text + "\n");
 		}
 	}
 }
