@@ -52,9 +52,9 @@ internal partial class Module1 {
 
     /// <summary>
     /// Reads a .mfg file into mfgData: each register write as an entry of type 2 (address,
-    /// value), each wait as type 3 (the wait in the address field); the entries are branch
-    /// settings, so the branch flag is set and the common flag cleared. Returns the entry count,
-    /// or -1 when the file cannot be read, a line is bad or the entries do not fit.
+    /// value), each wait as type 3 (the wait in the address field); the flags are the caller's.
+    /// Returns the entry count, or -1 when the file cannot be read, a line is bad or the entries
+    /// do not fit.
     /// </summary>
     internal static unsafe int MfgFile_Read(string fileName, jade_mfg_data_s* mfgData) {
         string[] lines;
@@ -83,8 +83,6 @@ internal partial class Module1 {
         }
 
         mfgData->entryCount = count;
-        mfgData->commonFlag = 0;
-        mfgData->branchFlag = 1;
         return count;
     }
 
