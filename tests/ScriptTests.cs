@@ -202,4 +202,49 @@ public unsafe class ScriptTests
         Assert.Equal(6, Module1.halApi->inv_clock_sel);
         Assert.Equal(12.5e6, Module1.halApi->inv_freq_hz);
     }
+
+    [Fact]
+    public void InverseOfExecutedRegistersGivesBackTheInputAndOutputFrequencies()
+    {
+        EnsureHal();
+        hal_api_s* hal = Module1.halApi;
+        Module1.init_api(hal);
+        hal->in_base_hz[0] = 25000000u;
+        hal->in_enable[0] = 1;
+        hal->out_p_freq_hz[0] = 156.25e6;
+        hal->out_p_freq_hz[1] = 100e6;
+        Module1.calc_hal(hal);
+        Module1.build_regs(hal);
+        while (Module1.get_msg(hal) != null) { }
+        string file = Path.GetTempFileName();
+        bool wasCustomer = Module1.JADE_CUSTOMER_VERSION;
+        Module1.JADE_CUSTOMER_VERSION = false;
+        try
+        {
+            using (RunScriptForm form = new RunScriptForm())
+            {
+                form.scriptFileName.Text = file;
+                Click(form, "scriptSaveBtn_Click");
+                Module1.init_api(hal);
+                Click(form, "scriptLoadBtn_Click");
+                Click(form, "scriptExecuteBtn_Click");
+                Driving(f =>
+                {
+                    ((ComboBox)Field(f, "inverseIOFreqSel")).SelectedIndex = 3;
+                    TextBox text = (TextBox)Field(f, "inverseIOFreqText");
+                    text.Text = "156.25";
+                    Invoke(f, "inverseIOFreqText_Process", text);
+                    Click(f, "inverseIODoneButton_Click");
+                }, () => Click(form, "scriptInverseBtn_Click"));
+                Assert.Contains("Inverse configuration done", Log(form));
+            }
+        }
+        finally
+        {
+            Module1.JADE_CUSTOMER_VERSION = wasCustomer;
+            File.Delete(file);
+        }
+        Assert.Equal(25e6, (double)hal->in_base_hz[0] * hal->in_num[0] / hal->in_den[0], 3);
+        Assert.Equal(new[] { 156.25e6, 100e6, 0 }, new[] { hal->out_p_freq_hz[0], hal->out_p_freq_hz[1], hal->out_p_freq_hz[2] });
+    }
 }
