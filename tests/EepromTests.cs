@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Jade_C;
 using Xunit;
@@ -120,27 +119,25 @@ public class EepromTests
     [Fact]
     public unsafe void WrittenImageVerifiesAndAChangedByteIsFound()
     {
-        if (Module1.evalBoard == null) {
-            Module1.evalBoard = (zlJadeIo_HandleS*)Marshal.AllocHGlobal(sizeof(zlJadeIo_HandleS));
-            *Module1.evalBoard = default(zlJadeIo_HandleS);
-        }
-        bool open;
-        Module1.zlJadeIo_EvalBoardConnected(Module1.evalBoard, &open);
-        if (!open) {
-            Assert.Equal(0, Module1.zlJadeIo_EvalBoardOpen(0, 1, Module1.evalBoard));
-        }
-        byte[] data = Enumerable.Range(0, 100).Select(i => (byte)(i * 7)).ToArray();
-        string file = Temp(".hex");
-        Call(null, "ImageFile_Write", file, data, 2);
-        using (EEPROMForm writer = Loaded(__dev_EEPROMModesE.EEPROM_WRITE))
-        using (EEPROMForm verifier = Loaded(__dev_EEPROMModesE.EEPROM_VERIFY)) {
-            Get<TextBox>(writer, "txtImageName").Text = file;
-            Call(writer, "butWrite_Click", null, EventArgs.Empty);
-            Get<TextBox>(verifier, "txtVerifyFileName").Text = file;
-            Assert.Contains("matches", DialogText(() => Call(verifier, "butVerifyEeprom_Click", null, EventArgs.Empty)));
-            data[50] ^= 0x10;
+        zlJadeIo_HandleS* savedBoard = Module1.evalBoard;
+        Module1.evalBoard = BoardTests.OpenBoard();
+        try {
+            byte[] data = Enumerable.Range(0, 100).Select(i => (byte)(i * 7)).ToArray();
+            string file = Temp(".hex");
             Call(null, "ImageFile_Write", file, data, 2);
-            Assert.Contains("0x0032", DialogText(() => Call(verifier, "butVerifyEeprom_Click", null, EventArgs.Empty)));
+            using (EEPROMForm writer = Loaded(__dev_EEPROMModesE.EEPROM_WRITE))
+            using (EEPROMForm verifier = Loaded(__dev_EEPROMModesE.EEPROM_VERIFY)) {
+                Get<TextBox>(writer, "txtImageName").Text = file;
+                Call(writer, "butWrite_Click", null, EventArgs.Empty);
+                Get<TextBox>(verifier, "txtVerifyFileName").Text = file;
+                Assert.Contains("matches", DialogText(() => Call(verifier, "butVerifyEeprom_Click", null, EventArgs.Empty)));
+                data[50] ^= 0x10;
+                Call(null, "ImageFile_Write", file, data, 2);
+                Assert.Contains("0x0032", DialogText(() => Call(verifier, "butVerifyEeprom_Click", null, EventArgs.Empty)));
+            }
+        } finally {
+            BoardTests.CloseBoard(Module1.evalBoard);
+            Module1.evalBoard = savedBoard;
         }
     }
 }
