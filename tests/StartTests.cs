@@ -158,4 +158,80 @@ public unsafe class StartTests
             Assert.Equal(__dev_BoardModes.OFF_BOARD_EVAL, Module1.wm);
         }
     }
+
+    [Fact]
+    public void MonitorWindowShowsTheStatusBitsOfItsInput()
+    {
+        using (MainForm form = new MainForm())
+        using (InputRefMonitorForm monitor = new InputRefMonitorForm(0))
+        {
+            CheckBox los = Field<CheckBox[]>(monitor, "statusChkBx")[0];
+            Assert.Equal("ic1_los", los.Text);
+            Assert.True(los.Checked);
+            Field<CheckBox>(Ic(form, 0), "inClkEnChkBx").Checked = true;
+            Type(Ic(form, 0), Field<TextBox>(Ic(form, 0), "inFreqTextBox"), "inFreqTextBox_KeyDown", "25");
+            Call(monitor, "refreshBtn_Click", monitor, EventArgs.Empty);
+            Assert.False(los.Checked);
+            Assert.True(Field<CheckBox[]>(monitor, "statusChkBx")[3].Checked);
+        }
+    }
+
+    private static byte DutReg(ushort regAddr)
+    {
+        byte regValue;
+        Assert.Equal(0, Module1.zlJadeIo_DutRegRead(Module1.evalBoard, regAddr, 1, &regValue));
+        return regValue;
+    }
+
+    private static void DutRegSet(ushort regAddr, byte regValue)
+    {
+        Assert.Equal(0, Module1.zlJadeIo_DutRegWrite(Module1.evalBoard, regAddr, 1, &regValue));
+    }
+
+    [Fact]
+    public void ConnectedWriteReadAndInitialiseMoveRegistersBetweenGuiAndDut()
+    {
+        using (MainForm form = new MainForm())
+        {
+            Assert.True(form.BoardConnect());
+            try
+            {
+                Module1.put_reg(Module1.halApi, 0x105, 0x5A);
+                Assert.True(form.DutRegistersWrite(false));
+                Assert.Equal(0x5A, DutReg(0x105));
+                DutRegSet(0x107, 0x33);
+                Assert.True(form.DutRegistersRead());
+                Assert.Equal(0x33u, Module1.get_reg(Module1.halApi, 0x107));
+                Assert.True(form.DutInitialize());
+                Assert.Equal(Module1.jade_regs_defaults(0x105), DutReg(0x105));
+                Assert.Equal(Module1.jade_regs_defaults(0x107), (byte)Module1.get_reg(Module1.halApi, 0x107));
+            }
+            finally
+            {
+                Assert.True(form.BoardDisconnect());
+            }
+        }
+    }
+
+    [Fact]
+    public void AutoResetOnConnectPutsTheDutBackToItsDefaults()
+    {
+        using (MainForm form = new MainForm())
+        {
+            Assert.True(form.BoardConnect());
+            DutRegSet(0x107, 0x33);
+            Assert.True(form.BoardDisconnect());
+            Module1.AutoResetDutOnConnect(true);
+            try
+            {
+                Assert.True(form.BoardConnect());
+                Assert.Equal(Module1.jade_regs_defaults(0x107), DutReg(0x107));
+            }
+            finally
+            {
+                Module1.AutoResetDutOnConnect(false);
+                Assert.True(form.BoardDisconnect());
+            }
+        }
+    }
 }
