@@ -30,7 +30,7 @@ public unsafe class HalTests
 
     // IC1 25 MHz, IC2 19.44 MHz (phase detector 40 kHz), OC1 156.25 MHz, OC2 100 MHz with N 50 MHz
     // (format 4), XA 48 MHz: VCO 2500 MHz.
-    private static hal_api_s* Configured()
+    private static hal_api_s* Configured(bool throughHalUtil = false)
     {
         hal_api_s* hal = NewHal();
         hal->in_base_hz[0] = 25000000u;
@@ -44,8 +44,23 @@ public unsafe class HalTests
         hal->out_format[1] = 4;
         hal->dpll_ref_sel = 0;
         Module1.calc_hal(hal);
+        // Checked here first: an ERROR would reach HalUtil_GetMessage's modal dialog.
         Assert.DoesNotContain(Messages(hal), m => m.Contains("ERROR"));
-        Module1.build_regs(hal);
+        if (throughHalUtil) {
+            if (Module1.guiParams == null) {
+                if (Module1.evalBoard == null) {
+                    Module1.evalBoard = (zlJadeIo_HandleS*)Marshal.AllocHGlobal(sizeof(zlJadeIo_HandleS));
+                    *Module1.evalBoard = default(zlJadeIo_HandleS);
+                }
+                Module1.guiParams = (__dev_GuiParamS*)Marshal.AllocHGlobal(sizeof(__dev_GuiParamS));
+                Module1.guiParams->evalHandle = Module1.evalBoard;
+            }
+            Assert.True(Module1.HalUtil_CalcHal(Module1.guiParams, hal));
+            Assert.True(Module1.HalUtil_BuildReg(Module1.guiParams, hal));
+        }
+        else {
+            Module1.build_regs(hal);
+        }
         return hal;
     }
 
@@ -95,7 +110,7 @@ public unsafe class HalTests
     [Fact]
     public void CalcAndBuildWriteTheDividersIntoTheRegisters()
     {
-        hal_api_s* hal = Configured();
+        hal_api_s* hal = Configured(true);
         Assert.Equal(2500e6, hal->vco_freq_hz);
         uint[] expected = {
             0x100, 0x01, 0x101, 625 & 0xFF, 0x102, 625 >> 8, 0x110, 0x02, 0x111, 486 & 0xFF, 0x112, 486 >> 8,
