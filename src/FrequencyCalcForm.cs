@@ -106,7 +106,6 @@ namespace Jade_C
                 valueTextBox.KeyPress += new KeyPressEventHandler(this.FrequencyCalcText_KeyPress);
                 valueTextBox.Leave += new EventHandler(this.FrequencyCalcText_Leave);
             }
-            this.AcceptButton = this.loadButton;
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = Color.White;
@@ -124,7 +123,7 @@ namespace Jade_C
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "FrequencyCalcForm";
-            this.StartPosition = FormStartPosition.CenterParent;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Calculate Frequency";
             this.ResumeLayout(false);
             this.PerformLayout();
@@ -178,8 +177,11 @@ namespace Jade_C
 
         private void FrequencyCalcText_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Marks the text as edited; Leave applies only edited text.
-            ((TextBox)(sender)).BackColor = System.Drawing.Color.LemonChiffon;
+            // Marks the text as edited (Return has just applied it); Leave applies only edited text.
+            if (e.KeyChar != '\r')
+            {
+                ((TextBox)(sender)).BackColor = System.Drawing.Color.LemonChiffon;
+            }
         }
 
 

@@ -45,8 +45,8 @@ namespace Jade_C
                 {
                     this.statusChkBx[bitIndex] = new CheckBox();
                     this.statusChkBx[bitIndex].AutoCheck = false;
+                    this.statusChkBx[bitIndex].AutoSize = true;
                     this.statusChkBx[bitIndex].Location = new Point(12, yCoord);
-                    this.statusChkBx[bitIndex].Size = new Size(200, 20);
                     this.statusChkBx[bitIndex].Text = bitName;
                     this.statusGrpBx.Controls.Add(this.statusChkBx[bitIndex]);
                     yCoord = yCoord + 22;
