@@ -290,13 +290,14 @@ namespace Jade_C
 		{
 			// Customer mode shrinks the form to 123 pixels high, so only the file group (top 84
 			// pixels) stays visible; the commands and log groups fall outside the client area.
+			// The sizes are at 96 dpi and scale as the controls did (Module1.formXScale/formYScale).
 			if (!Module1.isInCustomerMode())
 			{
-				Size = new System.Drawing.Size(675, 510);
+				Size = new System.Drawing.Size((int)(675 * Module1.formXScale), (int)(510 * Module1.formYScale));
 			}
 			else
 			{
-				Size = new System.Drawing.Size(675, 123);
+				Size = new System.Drawing.Size((int)(675 * Module1.formXScale), (int)(123 * Module1.formYScale));
 			}
 		}
 
