@@ -290,14 +290,15 @@ namespace Jade_C
 		{
 			// Customer mode shrinks the form to 123 pixels high, so only the file group (top 84
 			// pixels) stays visible; the commands and log groups fall outside the client area.
-			// The sizes are at 96 dpi and scale as the controls did (Module1.formXScale/formYScale).
+			// The sizes are for the designer's font and scale as its controls did.
+			SizeF scale = new SizeF(CurrentAutoScaleDimensions.Width / AutoScaleDimensions.Width, CurrentAutoScaleDimensions.Height / AutoScaleDimensions.Height);
 			if (!Module1.isInCustomerMode())
 			{
-				Size = new System.Drawing.Size((int)(675 * Module1.formXScale), (int)(510 * Module1.formYScale));
+				Size = new System.Drawing.Size((int)(675 * scale.Width), (int)(510 * scale.Height));
 			}
 			else
 			{
-				Size = new System.Drawing.Size((int)(675 * Module1.formXScale), (int)(123 * Module1.formYScale));
+				Size = new System.Drawing.Size((int)(675 * scale.Width), (int)(123 * scale.Height));
 			}
 		}
 
