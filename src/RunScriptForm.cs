@@ -290,8 +290,9 @@ namespace Jade_C
 		{
 			// Customer mode shrinks the form to 123 pixels high, so only the file group (top 84
 			// pixels) stays visible; the commands and log groups fall outside the client area.
-			// The sizes are for the designer's font and scale as its controls did.
-			SizeF scale = new SizeF(CurrentAutoScaleDimensions.Width / AutoScaleDimensions.Width, CurrentAutoScaleDimensions.Height / AutoScaleDimensions.Height);
+			// The sizes are for the designer's font: they scale as the font scaling already grew the
+			// client area from the designer's 670 x 482 (under Mono's larger font too).
+			SizeF scale = new SizeF(ClientSize.Width / 670F, ClientSize.Height / 482F);
 			if (!Module1.isInCustomerMode())
 			{
 				Size = new System.Drawing.Size((int)(675 * scale.Width), (int)(510 * scale.Height));
