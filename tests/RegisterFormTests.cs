@@ -167,4 +167,36 @@ public unsafe class RegisterFormTests
             Assert.True(bfValues[unused].ReadOnly);
         }
     }
+
+    [Fact]
+    public void DirectRefreshReadsTheDutAndAnEditWritesIt()
+    {
+        __dev_GuiParamS* savedParams = Module1.guiParams;
+        __dev_GuiParamS gui = default(__dev_GuiParamS);
+        gui.evalHandle = BoardTests.OpenBoard();
+        Module1.guiParams = &gui;
+        try {
+            using (RegisterForm form = NewForm()) {
+                int addr = MapRegister();
+                TextBox box = Field<TextBox[]>(form, "regValueText")[addr];
+                byte dut = (byte)(Module1.get_reg(Module1.halApi, (uint)addr) ^ 0x5A);
+                Assert.Equal(0, Module1.zlJadeIo_DutRegWrite(gui.evalHandle, (ushort)addr, 1, &dut));
+                Field<CheckBox>(form, "dutDirectChkBx").Checked = true;
+                Assert.Equal(dut.ToString("X2"), box.Text);
+
+                Call(form, "regValHex_DoubleClick", box, EventArgs.Empty);
+                byte edit = (byte)~dut, read;
+                box.Text = edit.ToString("X2");
+                Call(form, "regValHex_Process", box);
+                Assert.Equal(0, Module1.zlJadeIo_DutRegRead(gui.evalHandle, (ushort)addr, 1, &read));
+                Assert.Equal(edit, read);
+                Assert.Equal(edit, Module1.get_reg(Module1.halApi, (uint)addr));
+                Module1.put_reg(Module1.halApi, (uint)addr, Module1.jade_regs_defaults((uint)addr));
+            }
+        }
+        finally {
+            BoardTests.CloseBoard(gui.evalHandle);
+            Module1.guiParams = savedParams;
+        }
+    }
 }
