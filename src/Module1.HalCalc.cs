@@ -467,7 +467,9 @@ internal partial class Module1 {
                 status |= los ? 1u : 0u;
                 if (p0->in_mon_mode[i] != 0 && !los && reference) {
                     status |= Math.Abs(offsetPpm) > p0->in_ppm_acc_thres[i] ? 2u : 0u;
-                    status |= Math.Abs(offsetPpm) > p0->in_ppm_rej_thres[i] ? 4u : 0u;
+                    if (p0->in_ppm_mon_mode[i] != 0) {
+                        status |= Math.Abs(offsetPpm) > p0->in_ppm_rej_thres[i] ? 4u : 0u;
+                    }
                 }
             }
 

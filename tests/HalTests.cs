@@ -181,15 +181,17 @@ public unsafe class HalTests
     }
 
     [Theory]
-    [InlineData(1, 0, 0x8u)]       // the reference, at its nominal
-    [InlineData(0, 0, 0x1u)]       // disabled: loss of signal
-    [InlineData(1, 150, 0xAu)]     // beyond the accept threshold (100 ppm), still the reference
-    [InlineData(1, 300, 0x6u)]     // beyond the reject threshold (200 ppm): no longer the reference
-    public void StatusesFollowTheInputAndTheNcoWord(int enable, int offsetPpm, uint status)
+    [InlineData(1, 0, 1, 0x8u)]       // the reference, at its nominal
+    [InlineData(0, 0, 1, 0x1u)]       // disabled: loss of signal
+    [InlineData(1, 150, 1, 0xAu)]     // beyond the accept threshold (100 ppm), still the reference
+    [InlineData(1, 300, 1, 0x6u)]     // beyond the reject threshold (200 ppm): no longer the reference
+    [InlineData(1, 300, 0, 0xAu)]     // the reject threshold is only watched in its PPM monitor mode
+    public void StatusesFollowTheInputAndTheNcoWord(int enable, int offsetPpm, int ppmMonMode, uint status)
     {
         hal_api_s* hal = Configured();
         hal->in_enable[0] = enable;
         hal->in_mon_mode[0] = 1;
+        hal->in_ppm_mon_mode[0] = ppmMonMode;
         ulong nco = (ulong)(hal->nco_nominal * (1 + offsetPpm * 1e-6));
         for (uint i = 0; i < 5; i++) {
             Module1.put_reg(hal, 0x420 + i, (uint)(nco >> (int)(8 * i)) & 0xFF);
