@@ -131,6 +131,18 @@ public unsafe class OutputClockTests : IDisposable
     }
 
     [Fact]
+    public void CalculatorLoadSetsP()
+    {
+        using (FrequencyCalcForm calc = new FrequencyCalcForm(25000000u, 5u, 1u)) {
+            typeof(OutputClockPanel).GetField("outputFreqCalcForm", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(panel, calc);
+            Invoke("outPFreqCalc_LoadClicked", calc.loadButton, EventArgs.Empty);
+        }
+        Assert.Equal(125e6, Module1.halApi->out_p_freq_hz[0]);
+        Assert.Equal("5", Field<string>("outNumeratorStr"));
+        Assert.Equal(16u, RegBytes(0x201, 3));
+    }
+
+    [Fact]
     public void ImpossiblePFrequencyShowsTheHalErrorAndKeepsTheRegisters()
     {
         string shown = null;
