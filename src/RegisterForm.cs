@@ -172,14 +172,14 @@ namespace Jade_C
             return Module1.get_reg( Module1.halApi, ( uint ) addr );
         }
         // RegisterWrite - the register to the HAL's register image, and to the DUT when direct
+        // (__dev_GuiWriteReg keeps the image in step)
         private unsafe void RegisterWrite( int addr , uint value )
         {
-            Module1.put_reg( Module1.halApi, ( uint ) addr, value );
+            byte regValue = ( byte ) value;
             if ( dutDirectChkBx.Checked )
-            {
-                byte regValue = ( byte ) value;
                 Module1.__dev_GuiWriteReg( Module1.guiParams, Module1.halApi, ( ushort ) addr, 1, &regValue );
-            }
+            else
+                Module1.put_reg( Module1.halApi, ( uint ) addr, regValue );
         }
 
         private void regValHex_Click( object sender , EventArgs e )

@@ -1,6 +1,6 @@
 // Stand-in for Microsoft.VisualBasic.PowerPacks (LineShape, ShapeContainer), which no package
 // registry serves: a small working replacement with the members Module1 calls. A ShapeContainer
-// holds its lines in drawing order and repaints when one changes.
+// holds its lines in drawing order and is invalidated when one changes.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -9,18 +9,6 @@ using System.Windows.Forms;
 namespace Microsoft.VisualBasic.PowerPacks {
     public class ShapeContainer : UserControl {
         internal readonly List<LineShape> Shapes = new List<LineShape>();
-
-        protected override void OnPaint(PaintEventArgs e) {
-            base.OnPaint(e);
-            foreach (LineShape line in Shapes) {
-                if (line.Visible) {
-                    using (Pen pen = new Pen(line.BorderColor, line.BorderWidth)) {
-                        pen.DashStyle = line.BorderStyle;
-                        e.Graphics.DrawLine(pen, line.StartPoint, line.EndPoint);
-                    }
-                }
-            }
-        }
     }
 
     public class LineShape {
@@ -29,8 +17,6 @@ namespace Microsoft.VisualBasic.PowerPacks {
         private int borderWidth = 1;
         private Color borderColor = Color.Black;
         private DashStyle borderStyle = DashStyle.Solid;
-        public Point StartPoint;
-        public Point EndPoint;
 
         public ShapeContainer Parent {
             get { return parent; }
