@@ -398,6 +398,7 @@ namespace Jade_C
 						Module1.__dev_GuiWriteReg(Module1.guiParams, Module1.halApi, (ushort)address, 1, &regValue, false);
 					}
 				}
+				Module1.mainForm?.PanelsRefresh();
 			}
 			ScriptLog("Executing " + lines.Length + " lines");
 			for (int index = 0; index < lines.Length; index++)
