@@ -1188,11 +1188,12 @@ namespace Jade_C
 
         /// <summary>
         /// Turns into common settings (type 1) the register writes (type 2) that every used
-        /// configuration makes with the same value.
+        /// configuration makes with the same value. A run of 0x40E writes is one setting, as
+        /// jade_mfgdata_to_commoncode packs it as one unit.
         /// </summary>
         private static unsafe void MarkCommonSettings(jade_mfg_data_s*[] mfgData, int used)
         {
-            Dictionary<int, int> users = new Dictionary<int, int>();
+            Dictionary<string, int> users = new Dictionary<string, int>();
             for (int pass = 0; pass < 2; pass++)
             {
                 for (int branch = 0; branch < 4; branch++)
@@ -1200,16 +1201,22 @@ namespace Jade_C
                     if (mfgData[branch] == null)
                         continue;
                     jade_mfg_entry_s* entries = &mfgData[branch]->entries;
-                    HashSet<int> seen = new HashSet<int>();
-                    for (int i = 0; i < mfgData[branch]->entryCount; i++)
+                    int count = mfgData[branch]->entryCount;
+                    HashSet<string> seen = new HashSet<string>();
+                    for (int i = 0; i < count; i++)
                     {
                         if (entries[i].type != 2)
                             continue;
-                        int setting = (entries[i].address << 8) | (entries[i].value & 255);
+                        int last = i;
+                        string setting = entries[i].address + ":" + (entries[i].value & 255);
+                        while (entries[i].address == 0x40E && last + 1 < count && entries[last + 1].type == 2 && entries[last + 1].address == 0x40E)
+                            setting += "," + (entries[++last].value & 255);
                         if (pass == 0 && seen.Add(setting))
                             users[setting] = (users.ContainsKey(setting) ? users[setting] : 0) + 1;
                         else if (pass == 1 && users[setting] == used)
-                            entries[i].type = 1;
+                            for (int j = i; j <= last; j++)
+                                entries[j].type = 1;
+                        i = last;
                     }
                 }
             }

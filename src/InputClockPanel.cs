@@ -265,15 +265,7 @@ namespace Jade_C
         /// </summary>
         private unsafe void InputClockChangesToHal()
         {
-            if (Module1.HalUtil_CalcHal(Module1.guiParams, Module1.halApi))
-            {
-                Module1.HalUtil_BuildReg(Module1.guiParams, Module1.halApi);
-            }
-            if (Module1.mainForm != null)
-            {
-                Module1.mainForm.PanelsRefresh();
-            }
-            else
+            if (!Module1.HalUtil_ChangesApply(false))
             {
                 this.Refresh();
             }

@@ -367,14 +367,7 @@ namespace Jade_C
 		}
 		private unsafe void InputClockChangestoHAL(object sender)
 		{
-			if (Module1.HalUtil_CalcHal(Module1.guiParams, Module1.halApi))
-			{
-				Module1.HalUtil_BuildReg(Module1.guiParams, Module1.halApi);
-			}
-			if (Module1.mainForm != null)
-			{
-				Module1.mainForm.PanelsRefresh();
-			}
+			Module1.HalUtil_ChangesApply(true);
 			Refresh(sender);
 		}
 		private unsafe void monStateCmbBx_SelectedIndexChanged(object sender, System.EventArgs e)

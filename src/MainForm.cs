@@ -145,6 +145,7 @@ namespace Jade_C
             this.connectMenuItem.Name = "connectMenuItem";
             this.connectMenuItem.Text = "Connect";
             this.connectMenuItem.Click += new EventHandler(this.connectMenuItem_Click);
+            this.disconnectMenuItem.Enabled = false;
             this.disconnectMenuItem.Name = "disconnectMenuItem";
             this.disconnectMenuItem.Text = "Disconnect";
             this.disconnectMenuItem.Click += new EventHandler(this.disconnectMenuItem_Click);
@@ -364,16 +365,18 @@ namespace Jade_C
             queryForm.readDutBtn.Visible = true;
             queryForm.StartPosition = FormStartPosition.CenterParent;
             queryForm.ShowDialog(this);
+            long choice = queryForm.divVal;
+            queryForm.Dispose();
 
-            if (queryForm.divVal == 0L)
+            if (choice == 0L)
             {
                 this.DutInitialize();
             }
-            else if (queryForm.divVal == 1L)
+            else if (choice == 1L)
             {
                 this.DutRegistersWrite(false);
             }
-            else if (queryForm.divVal == 2L)
+            else if (choice == 2L)
             {
                 this.DutRegistersRead();
             }
@@ -420,6 +423,7 @@ namespace Jade_C
             }
             Module1.GuiLogMessage(Module1.guiParams, "Evaluation board connected", 0u, 0);
             this.connectMenuItem.Enabled = false;
+            this.disconnectMenuItem.Enabled = true;
 
             if (Module1.isAutoResetDutEnabled())
             {
@@ -438,6 +442,7 @@ namespace Jade_C
             }
             Module1.GuiLogMessage(Module1.guiParams, "Evaluation board disconnected", 0u, 0);
             this.connectMenuItem.Enabled = true;
+            this.disconnectMenuItem.Enabled = false;
             return true;
         }
 

@@ -24,6 +24,23 @@ internal partial class Module1 {
     /// <summary>The main window: the clock panels and the log box.</summary>
     internal static Jade_C.MainForm mainForm;
 
+    /// <summary>
+    /// Hands a change to the HAL: CALC EXPERT first when asked, then CALC HAL, and BUILD REG when
+    /// those pass; the main window refreshes its panels. False when there is no main window.
+    /// </summary>
+    internal static unsafe bool HalUtil_ChangesApply(bool calcExpert) {
+        if ((!calcExpert || HalUtil_CalcExpert(guiParams, halApi)) && HalUtil_CalcHal(guiParams, halApi)) {
+            HalUtil_BuildReg(guiParams, halApi);
+        }
+
+        if (mainForm == null) {
+            return false;
+        }
+
+        mainForm.PanelsRefresh();
+        return true;
+    }
+
     internal static bool IsDoubleChar(sbyte c) {
         return (c >= '0' && c <= '9') || c == '.' || c == '\b';
     }

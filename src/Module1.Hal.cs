@@ -163,11 +163,6 @@ internal partial class Module1 {
         }
     }
 
-    /// <summary>Copies the whole state from p1 into p0.</summary>
-    internal static unsafe void copy_api(hal_api_s* p0, hal_api_s* p1) {
-        Buffer.MemoryCopy(p1, p0, sizeof(hal_api_s), sizeof(hal_api_s));
-    }
-
     /// <summary>The register image byte at address p1 (0x000..0x7FF).</summary>
     internal static unsafe uint get_reg(hal_api_s* p0, uint p1) {
         return p0->regs[p1 & 0x7FF];

@@ -43,7 +43,7 @@ internal partial class Module1 {
         return (hz / 1e6).ToString("F6", CultureInfo.InvariantCulture) + " MHz";
     }
 
-    private static bool OutputUsesN(int format) {
+    internal static bool OutputUsesN(int format) {
         return format == 4 || format == 7;
     }
 
@@ -203,14 +203,13 @@ internal partial class Module1 {
             put_msg(p0, "DPLL: phase detector " + Mhz((double)pdNum / pdDen));
         }
 
-        // Outputs: one VCO frequency that every P frequency divides into a whole divider.
+        // Outputs: one VCO frequency that every P frequency divides into a whole divider. The
+        // dividers are kept aside until every output fits: an error marks only its own output.
         double[] freqs = new double[3];
         int[] outs = new int[3];
+        uint[] pDiv = new uint[3], nDiv = { 1u, 1u, 1u };
         int count = 0;
         for (int i = 0; i < 3; i++) {
-            p0->out_status[i] = 0u;
-            p0->out_p_div[i] = 0u;
-            p0->out_n_div[i] = 1u;
             double freq = p0->out_p_freq_hz[i];
             if (freq <= 0.0) {
                 continue;
@@ -242,11 +241,10 @@ internal partial class Module1 {
             put_msg(p0, "APLL: VCO " + Mhz(vcoHz));
         }
 
-        p0->vco_freq_hz = vcoHz;
         for (int index = 0; index < count; index++) {
             int i = outs[index];
-            p0->out_p_div[i] = (uint)Math.Round(vcoHz / freqs[index]);
-            string text = "OC" + (i + 1) + ": " + Mhz(freqs[index]) + ", P div " + p0->out_p_div[i];
+            pDiv[i] = (uint)Math.Round(vcoHz / freqs[index]);
+            string text = "OC" + (i + 1) + ": " + Mhz(freqs[index]) + ", P div " + pDiv[i];
             if (OutputUsesN(p0->out_format[i]) && p0->out_n_freq_hz[i] > 0.0) {
                 double div = freqs[index] / p0->out_n_freq_hz[i];
                 if (Math.Abs(div - Math.Round(div)) > 1e-6 || Math.Round(div) > N_DIV_MAX) {
@@ -255,12 +253,21 @@ internal partial class Module1 {
                     return;
                 }
 
-                p0->out_n_div[i] = (uint)Math.Round(div);
-                text += ", N div " + p0->out_n_div[i];
+                nDiv[i] = (uint)Math.Round(div);
+                text += ", N div " + nDiv[i];
             }
 
-            p0->out_status[i] = p0->out_format[i] != 0 ? 1u : 0u;
             put_msg(p0, text);
+        }
+
+        p0->vco_freq_hz = vcoHz;
+        for (int i = 0; i < 3; i++) {
+            p0->out_p_div[i] = pDiv[i];
+            p0->out_n_div[i] = nDiv[i];
+            p0->out_status[i] = pDiv[i] != 0u && p0->out_format[i] != 0 ? 1u : 0u;
+            if (!OutputUsesN(p0->out_format[i])) {
+                p0->out_n_freq_hz[i] = 0.0;
+            }
         }
 
         // The DPLL locks the VCO to the phase detector; the NCO word sets the VCO from the XA.
@@ -298,11 +305,11 @@ internal partial class Module1 {
 
             put_reg(p0, REG_IC_CTRL + offset, (uint)(p0->in_enable[i] & 1) | (uint)(p0->in_invert[i] & 1) << 1 | hsLog2 << 2);
             PutRegBytes(p0, REG_IC_DIV20 + offset, p0->in_div20[i] & DIV20_MAX, 3);
-            put_reg(p0, REG_IC_MON + offset, (uint)((p0->in_mon_state[i] & 3) | (p0->in_mon_mode[i] & 3) << 2
-                                                     | (p0->in_ppm_mon_mode[i] & 3) << 4 | (p0->in_disable_hyst[i] & 1) << 6));
+            put_reg(p0, REG_IC_MON + offset, (uint)((p0->in_mon_state[i] & 1) | (p0->in_mon_mode[i] & 1) << 2
+                                                     | (p0->in_ppm_mon_mode[i] & 1) << 4 | (p0->in_disable_hyst[i] & 1) << 6));
             PutRegBytes(p0, REG_IC_PPM_ACC + offset, (ulong)p0->in_ppm_acc_thres[i] & 0x1FF, 2);
             PutRegBytes(p0, REG_IC_PPM_REJ + offset, (ulong)p0->in_ppm_rej_thres[i] & 0x1FF, 2);
-            put_reg(p0, REG_OC_CTRL + offset, (uint)p0->out_format[i] & 0xFu);
+            put_reg(p0, REG_OC_CTRL + offset, (uint)p0->out_format[i] & 7u);
             PutRegBytes(p0, REG_OC_PDIV + offset, p0->out_p_div[i], 3);
             PutRegBytes(p0, REG_OC_NDIV + offset, p0->out_n_div[i], 2);
             outStatus |= (p0->out_status[i] & 3u) << (2 * i);
@@ -368,14 +375,14 @@ internal partial class Module1 {
             p0->in_hs_div[i] = 1u << (int)((ctrl >> 2) & 3u);
             p0->in_div20[i] = (uint)GetRegBytes(p0, REG_IC_DIV20 + offset, 3) & DIV20_MAX;
             uint mon = get_reg(p0, REG_IC_MON + offset);
-            p0->in_mon_state[i] = (int)mon & 3;
-            p0->in_mon_mode[i] = (int)(mon >> 2) & 3;
-            p0->in_ppm_mon_mode[i] = (int)(mon >> 4) & 3;
+            p0->in_mon_state[i] = (int)mon & 1;
+            p0->in_mon_mode[i] = (int)(mon >> 2) & 1;
+            p0->in_ppm_mon_mode[i] = (int)(mon >> 4) & 1;
             p0->in_disable_hyst[i] = (int)(mon >> 6) & 1;
             p0->in_ppm_acc_thres[i] = (int)GetRegBytes(p0, REG_IC_PPM_ACC + offset, 2) & 0x1FF;
             p0->in_ppm_rej_thres[i] = (int)GetRegBytes(p0, REG_IC_PPM_REJ + offset, 2) & 0x1FF;
             inDiv[i] = (ulong)p0->in_hs_div[i] * p0->in_div20[i];
-            p0->out_format[i] = (int)get_reg(p0, REG_OC_CTRL + offset) & 0xF;
+            p0->out_format[i] = (int)get_reg(p0, REG_OC_CTRL + offset) & 7;
             p0->out_p_div[i] = (uint)GetRegBytes(p0, REG_OC_PDIV + offset, 3);
             p0->out_n_div[i] = (uint)GetRegBytes(p0, REG_OC_NDIV + offset, 2);
         }

@@ -219,17 +219,10 @@ namespace Jade_C
 		internal static unsafe bool OutputChangesToHAL(int outIndex)
 		{
 			hal_api_s* hal = Module1.halApi;
-			if (hal->out_format[outIndex] == 4 | hal->out_format[outIndex] == 7) {
+			if (Module1.OutputUsesN(hal->out_format[outIndex])) {
 				hal->out_n_freq_hz[outIndex] = hal->out_p_freq_hz[outIndex] / hal->out_n_div[outIndex];
 			}
-			if (Module1.HalUtil_CalcHal(Module1.guiParams, hal)) {
-				Module1.HalUtil_BuildReg(Module1.guiParams, hal);
-			}
-			if (Module1.mainForm == null) {
-				return false;
-			}
-			Module1.mainForm.PanelsRefresh();
-			return true;
+			return Module1.HalUtil_ChangesApply(false);
 		}
 
 		private void OutputChanges_Apply()

@@ -86,8 +86,7 @@ namespace Jade_C
 			pDivTextBox.Text = hal->out_p_div[outClkIndex].ToString();
 			nFreqTextBox.Text = (hal->out_n_freq_hz[outClkIndex] / 1000000.0).ToString("F6");
 			nDivNumUD.Value = hal->out_n_div[outClkIndex];
-			// As OutputClockPanel.outputNFreqUsed: only formats 4 and 7 use the N divider.
-			nDivNumUD.Enabled = formatCmbBx.SelectedIndex == 4 | formatCmbBx.SelectedIndex == 7;
+			nDivNumUD.Enabled = Module1.OutputUsesN(formatCmbBx.SelectedIndex);
 			formRefreshing = false;
 			base.Refresh();
 		}

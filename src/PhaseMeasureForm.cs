@@ -56,13 +56,18 @@ namespace Jade_C
             this.PhaseMeasureForm_ControlsRefresh();
         }
 
-        /// <summary>The time base is the VCO divided by 2^n; its period in ns.</summary>
-        private unsafe void timeBaseCmbBox_SelectedIndexChanged(object sender, EventArgs e)
+        private void timeBaseCmbBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            this.TimeBasePeriod_Refresh();
+            this.PhaseMeasureForm_ControlsRefresh();
+        }
+
+        /// <summary>The time base is the HAL's VCO as it is now, divided by 2^n; its period in ns.</summary>
+        private unsafe void TimeBasePeriod_Refresh()
         {
             double vcoHz = Module1.halApi->vco_freq_hz;
             this.timeBasePeriod = vcoHz > 0.0 ? (1 << this.timeBaseCmbBox.SelectedIndex) * 1e9 / vcoHz : 0.0;
             this.txtTimeBasePeriod.Text = this.timeBasePeriod.ToString("0.000") + " ns";
-            this.PhaseMeasureForm_ControlsRefresh();
         }
 
         /// <summary>
@@ -98,6 +103,7 @@ namespace Jade_C
             status = Module1.zlJadeIo_DutRegRead(Module1.evalBoard, PM_RESULT, 4, regs);
             if (status == 0)
             {
+                this.TimeBasePeriod_Refresh();
                 this.measurementTextBox.Text = (*(int*)regs * this.timeBasePeriod).ToString("0.000");
             }
         }

@@ -2,9 +2,8 @@
  * Stand-in for the FTDI D2XX library (ftd2xx.dll / libftd2xx.so) and for the evaluation board
  * behind its two-channel USB bridge. No board is attached to these machines, so this library plays
  * both: it answers the FT_* calls the program makes and the subset of MPSSE commands its channel
- * code sends (0x80/0x81 low-byte pins, 0x82/0x83 high-byte pins, 0x11 bytes out, 0x20/0x24 bytes
- * in, 0x86 clock divisor, 0x87 send immediate, 0x84/0x85/0x8A/0x8B/0x8C/0x8D/0x97 no-ops; any
- * other command answers 0xFA and the command, as the chip does).
+ * code sends (0x80 low-byte pins, 0x82/0x83 high-byte pins, 0x11 bytes out, 0x20 bytes in;
+ * 0x85 loopback off, 0x86 clock divisor and 0x87 send immediate change nothing here).
  *
  * Behind channel A's SPI (CS = low-byte pin 3) sits either the DUT or the board's SPI EEPROM,
  * chosen by channel B's high-byte pin 4 (high: DUT, low: EEPROM).
@@ -14,8 +13,8 @@
  *    EEPROM (64 KB, 256-byte pages like the board's). Writing 1 to bit 0 of register 0x700 runs
  *    a phase measurement from the clocks' divider registers (see dut_phase_measure).
  *  - Board EEPROM: 64 KB, 256-byte pages: 0x05 status (bit 1 write-enable latch), 0x06 write
- *    enable, 0x04 write disable, 0x03 read, 0x02 page write (wraps within its page), 0xC7 chip
- *    erase. Writes and erase need the latch and clear it when CS rises.
+ *    enable, 0x03 read, 0x02 page write (wraps within its page). A write needs the latch and
+ *    clears it when CS rises.
  * Unconnected input pins read high. All state lives in memory for the life of the process.
  */
 #define _GNU_SOURCE
@@ -38,7 +37,6 @@ enum { FT_OK, FT_INVALID_HANDLE, FT_DEVICE_NOT_FOUND, FT_DEVICE_NOT_OPENED, FT_I
 typedef struct {
     int open, mpsse;
     unsigned char lowVal, lowDir, highVal, highDir;
-    unsigned short divisor;
     unsigned char rx[65536 + 16];   /* bytes waiting for FT_Read */
     unsigned int rxCount;
     unsigned char spi[8];           /* first bytes of the current SPI frame */
@@ -199,12 +197,8 @@ static void set_low_pins(channel_t *c, unsigned char val, unsigned char dir)
         unsigned char cmd = c->spi[0];
         if (cmd == 0x06)
             brdWel = 1;
-        else if (cmd == 0x04 || cmd == 0x02)
+        else if (cmd == 0x02)
             brdWel = 0;
-        else if (cmd == 0xC7 && brdWel) {
-            memset(brdEeprom, 0xFF, sizeof brdEeprom);
-            brdWel = 0;
-        }
     }
 }
 
@@ -227,19 +221,13 @@ static void mpsse(channel_t *c, const unsigned char *p, unsigned int n)
             }
             i += 2;
             break;
-        case 0x81:
-            c->rx[c->rxCount++] = read_pins(c->lowVal, c->lowDir);
-            break;
         case 0x83:
             c->rx[c->rxCount++] = read_pins(c->highVal, c->highDir);
             break;
         case 0x86:
-            if (i + 2 <= n)
-                c->divisor = (unsigned short)(p[i] | (p[i + 1] << 8));
             i += 2;
             break;
         case 0x11:
-        case 0x10:
             if (i + 2 > n)
                 return;
             len = (p[i] | (p[i + 1] << 8)) + 1u;
@@ -248,7 +236,6 @@ static void mpsse(channel_t *c, const unsigned char *p, unsigned int n)
                 spi_byte(c, p[i++], 0);
             break;
         case 0x20:
-        case 0x24:
             if (i + 2 > n)
                 return;
             len = (p[i] | (p[i + 1] << 8)) + 1u;
@@ -256,13 +243,8 @@ static void mpsse(channel_t *c, const unsigned char *p, unsigned int n)
             while (len-- && c->rxCount < sizeof c->rx)
                 c->rx[c->rxCount++] = spi_byte(c, 0xFF, 1);
             break;
-        case 0x84: case 0x85: case 0x87: case 0x8A: case 0x8B: case 0x8C: case 0x8D:
-            break;
-        case 0x97:
-            break;
-        default:
-            c->rx[c->rxCount++] = 0xFA;
-            c->rx[c->rxCount++] = op;
+        case 0x85:
+        case 0x87:
             break;
         }
         if (c->rxCount > sizeof c->rx - 4)
