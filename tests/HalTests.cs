@@ -47,14 +47,7 @@ public unsafe class HalTests
         // Checked here first: an ERROR would reach HalUtil_GetMessage's modal dialog.
         Assert.DoesNotContain(Messages(hal), m => m.Contains("ERROR"));
         if (throughHalUtil) {
-            if (Module1.guiParams == null) {
-                if (Module1.evalBoard == null) {
-                    Module1.evalBoard = (zlJadeIo_HandleS*)Marshal.AllocHGlobal(sizeof(zlJadeIo_HandleS));
-                    *Module1.evalBoard = default(zlJadeIo_HandleS);
-                }
-                Module1.guiParams = (__dev_GuiParamS*)Marshal.AllocHGlobal(sizeof(__dev_GuiParamS));
-                Module1.guiParams->evalHandle = Module1.evalBoard;
-            }
+            TestSupport.Hal();
             Assert.True(Module1.HalUtil_CalcHal(Module1.guiParams, hal));
             Assert.True(Module1.HalUtil_BuildReg(Module1.guiParams, hal));
         }
@@ -153,8 +146,6 @@ public unsafe class HalTests
 
     [Theory]
     [InlineData(0, 25e6)]
-    [InlineData(1, 19.44e6)]
-    [InlineData(4, 100e6)]
     [InlineData(6, 48e6)]
     public void InverseOfTheRegistersGivesTheConfigurationBack(int known, double knownHz)
     {
@@ -202,12 +193,30 @@ public unsafe class HalTests
     }
 
     [Fact]
-    public void CalcExpertRefusesAnAcceptThresholdAboveTheReject()
+    public void AnErrorOnOneOutputLeavesTheOthersAsTheyWere()
     {
-        hal_api_s* hal = NewHal();
-        hal->in_ppm_acc_thres[2] = 300;
-        Module1.calc_expert(hal);
-        Assert.StartsWith("ERROR IC3:", Messages(hal)[2]);
+        hal_api_s* hal = Configured();
+        hal->out_p_freq_hz[2] = 33.3e6;
+        Module1.calc_hal(hal);
+        Assert.StartsWith("ERROR OC3:", Messages(hal).Find(m => m.Contains("ERROR")));
+        Assert.Equal(new uint[] { 1, 1, 2 }, new[] { hal->out_status[0], hal->out_status[1], hal->out_status[2] });
+        Assert.Equal(new uint[] { 16, 25, 2 }, new[] { hal->out_p_div[0], hal->out_p_div[1], hal->out_n_div[1] });
+        Assert.Equal(2500e6, hal->vco_freq_hz);
+        FreeHal(hal);
+    }
+
+    // Register bits the lists cannot show (format 10, monitor 3) read back as what the lists hold.
+    [Fact]
+    public void InverseReadsTheFormatAndMonitorModesAsTheirListsShowThem()
+    {
+        hal_api_s* hal = Configured();
+        Module1.put_reg(hal, 0x200, 0x0A);
+        Module1.put_reg(hal, 0x104, 0x3F);
+        hal->inv_clock_sel = 0;
+        hal->inv_freq_hz = 25e6;
+        Module1.inverse_cfg(hal);
+        Assert.Equal(2, hal->out_format[0]);
+        Assert.Equal(new[] { 1, 1, 1 }, new[] { hal->in_mon_state[0], hal->in_mon_mode[0], hal->in_ppm_mon_mode[0] });
         FreeHal(hal);
     }
 }

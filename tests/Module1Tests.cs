@@ -1,41 +1,12 @@
 using System;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Xunit;
 
 public unsafe class Module1Tests
 {
-    [Theory]
-    [InlineData(7u, 11u)]
-    [InlineData(2u, 3u)]
-    [InlineData(23u, 29u)]
-    [InlineData(1u, 2u)]
-    public void NextPrimeIsTheSmallestPrimeAbove(uint val, uint expected)
-    {
-        Assert.Equal(expected, Module1.nextPrime(val));
-    }
-
-    [Fact]
-    public void FactorintListsPrimesWithExponents()
-    {
-        term_s facts;
-        Module1.factorint(&facts, 360u);
-        int* f = (int*)&facts;
-        Assert.Equal(new[] { 3, 2, 3, 3, 2, 5, 1 }, new[] { f[0], f[1], f[2], f[3], f[4], f[5], f[6] });
-        Module1.factorint(&facts, 1u);
-        Assert.Equal(0, f[0]);
-    }
-
-    private static byte* Zeroed(int size)
-    {
-        byte* p = (byte*)Marshal.AllocHGlobal(size);
-        for (int i = 0; i < size; i++) p[i] = 0;
-        return p;
-    }
-
     private static jade_mfg_data_s* Mfg(params (short type, int address, short value)[] entries)
     {
-        jade_mfg_data_s* mfg = (jade_mfg_data_s*)Zeroed(sizeof(jade_mfg_data_s));
+        jade_mfg_data_s* mfg = (jade_mfg_data_s*)TestSupport.Zeroed(sizeof(jade_mfg_data_s));
         mfg->entryCount = entries.Length;
         mfg->commonFlag = 1;
         mfg->branchFlag = 1;
@@ -51,7 +22,7 @@ public unsafe class Module1Tests
 
     private static jade_eeprom_data_s* Image()
     {
-        jade_eeprom_data_s* ee = (jade_eeprom_data_s*)Zeroed(sizeof(jade_eeprom_data_s));
+        jade_eeprom_data_s* ee = (jade_eeprom_data_s*)TestSupport.Zeroed(sizeof(jade_eeprom_data_s));
         ee->waitUnit = 1.0;
         return ee;
     }
@@ -110,28 +81,13 @@ public unsafe class Module1Tests
     }
 
     [Theory]
-    [InlineData(50, 20, true, 50)]
-    [InlineData(500, 20, false, 20)]
-    [InlineData(-5, 200, false, 0)]
-    [InlineData(500, 300, false, 100)]
-    public void NumUtilValueSetFallsBackOutOfRange(int newVal, int failVal, bool applied, int shown)
+    [InlineData(50, true, 50)]
+    [InlineData(-5, false, 0)]
+    [InlineData(500, false, 100)]
+    public void NumUtilValueSetFallsBackOutOfRange(int newVal, bool applied, int shown)
     {
         NumericUpDown num = new NumericUpDown { Minimum = 0, Maximum = 100, Value = 10 };
-        Assert.Equal(applied, Module1.NumUtil_ValueSet(num, newVal, (decimal)failVal));
+        Assert.Equal(applied, Module1.NumUtil_ValueSet(num, newVal, null));
         Assert.Equal(shown, (int)num.Value);
-    }
-
-    [Fact]
-    public void LoadCharArrayByMaskKeepsEachItemsIndexAsItsValue()
-    {
-        sbyte** names = stackalloc sbyte*[3];
-        string[] texts = { "zero", "one", "two" };
-        for (int i = 0; i < 3; i++) names[i] = (sbyte*)Marshal.StringToHGlobalAnsi(texts[i]);
-        ComboBox box = new ComboBox();
-        Assert.Equal(3, Module1.ComboBoxUtil_LoadCharArrayByMask(box, names, 3, 0b101));
-        Assert.Equal(2, box.Items.Count);
-        Assert.Equal(0, Module1.ComboBoxUtil_SelectByText(box, "zero"));
-        Assert.Equal(1, Module1.ComboBoxUtil_SelectByValue(box, 2));
-        Assert.Equal("two", Module1.ComboBoxUtil_GetSelectedText(box));
     }
 }

@@ -1,7 +1,5 @@
 using System;
 using System.Drawing;
-using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Jade_C;
 using Xunit;
@@ -13,15 +11,7 @@ public unsafe class OutputClockTests : IDisposable
 
     public OutputClockTests()
     {
-        if (Module1.halApi == null) {
-            Module1.halApi = (hal_api_s*)Alloc(sizeof(hal_api_s));
-        }
-        Module1.init_api(Module1.halApi);
-        if (Module1.guiParams == null) {
-            Module1.evalBoard = (zlJadeIo_HandleS*)Alloc(sizeof(zlJadeIo_HandleS));
-            Module1.guiParams = (__dev_GuiParamS*)Alloc(sizeof(__dev_GuiParamS));
-            Module1.guiParams->evalHandle = Module1.evalBoard;
-        }
+        Module1.init_api(TestSupport.Hal());
         // The panels refresh themselves when there is no main window.
         Module1.mainForm = null;
         Module1.SUDisableCalcChkBxIsChecked = false;
@@ -39,23 +29,14 @@ public unsafe class OutputClockTests : IDisposable
         Module1.mainForm = savedMainForm;
     }
 
-    private static IntPtr Alloc(int size)
-    {
-        IntPtr p = Marshal.AllocHGlobal(size);
-        for (int i = 0; i < size; i++) {
-            Marshal.WriteByte(p, i, 0);
-        }
-        return p;
-    }
-
     private T Field<T>(string name)
     {
-        return (T)typeof(OutputClockPanel).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+        return TestSupport.Field<T>(panel, name);
     }
 
     private void Invoke(string method, params object[] args)
     {
-        typeof(OutputClockPanel).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, args);
+        TestSupport.Call(panel, method, args);
     }
 
     private void Type(TextBox box, string text, Keys key)
@@ -112,7 +93,7 @@ public unsafe class OutputClockTests : IDisposable
     {
         using (QueryForm query = new QueryForm("OC1 N Divider", "P / N", 4, OutputClockPanel.outNDivMin, OutputClockPanel.outNDivMax)) {
             query.queryValTxt.Text = "10";
-            typeof(QueryForm).GetMethod("queryValTxt_Process", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(query, new object[] { query });
+            TestSupport.Call(query, "queryValTxt_Process", query);
             Invoke("outNFreqDiv_Set", query.divVal);
         }
         Assert.Equal(10u, Module1.halApi->out_n_div[0]);
@@ -121,11 +102,13 @@ public unsafe class OutputClockTests : IDisposable
     }
 
     [Fact]
-    public void FormatChangeReachesTheHalAndLocksTheNFrequency()
+    public void FormatWithoutNReachesTheHalAndClearsAndLocksTheNFrequency()
     {
         ComboBox format = Field<ComboBox>("outFormatCmbBx");
         format.SelectedIndex = 1;
         Assert.Equal(1, Module1.halApi->out_format[0]);
+        Assert.Equal(0.0, Module1.halApi->out_n_freq_hz[0]);
+        Assert.Equal("0.000000", panel.outNFreq.Text);
         Assert.True(panel.outNFreq.ReadOnly);
         Assert.False(panel.outNFreqDiv.Enabled);
     }
@@ -134,7 +117,7 @@ public unsafe class OutputClockTests : IDisposable
     public void CalculatorLoadSetsP()
     {
         using (FrequencyCalcForm calc = new FrequencyCalcForm(25000000u, 5u, 1u)) {
-            typeof(OutputClockPanel).GetField("outputFreqCalcForm", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(panel, calc);
+            TestSupport.SetField(panel, "outputFreqCalcForm", calc);
             Invoke("outPFreqCalc_LoadClicked", calc.loadButton, EventArgs.Empty);
         }
         Assert.Equal(125e6, Module1.halApi->out_p_freq_hz[0]);
@@ -145,22 +128,7 @@ public unsafe class OutputClockTests : IDisposable
     [Fact]
     public void ImpossiblePFrequencyShowsTheHalErrorAndKeepsTheRegisters()
     {
-        string shown = null;
-        // MessageError's dialog is modal: a timer in its loop reads and closes it.
-        using (Timer closer = new Timer()) {
-            closer.Interval = 100;
-            closer.Tick += (s, e) => {
-                foreach (Form form in Application.OpenForms) {
-                    if (form is MessageForm) {
-                        shown = ((MessageForm)form).txtMessage.Text;
-                        form.Close();
-                        break;
-                    }
-                }
-            };
-            closer.Start();
-            Type(panel.outPFreq, "5000", Keys.Return);
-        }
+        string shown = TestSupport.MessageShown(() => Type(panel.outPFreq, "5000", Keys.Return));
         Assert.Contains("ERROR OC1", shown);
         Assert.Equal("Error", Field<TextBox>("outStatusTextBox").Text);
         Assert.Equal(20u, RegBytes(0x201, 3));

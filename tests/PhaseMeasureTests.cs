@@ -1,7 +1,7 @@
-using System.Reflection;
 using System.Windows.Forms;
 using Jade_C;
 using Xunit;
+using static TestSupport;
 
 // A phase measurement through PhaseMeasureForm's handlers on the board stand-in, whose model takes
 // each clock's period from its divider registers (an inverted clock rises half a period earlier).
@@ -9,21 +9,16 @@ public unsafe class PhaseMeasureTests
 {
     private static void Invoke(object target, string method)
     {
-        target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { null, null });
-    }
-
-    private static T Field<T>(object target, string name)
-    {
-        return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+        Call(target, method, null, null);
     }
 
     [Fact]
     public void MeasuresBetweenTwoOutputsAndFollowsInversion()
     {
-        BoardTests.Hal();
+        Hal();
         double savedVco = Module1.halApi->vco_freq_hz;
         zlJadeIo_HandleS* savedBoard = Module1.evalBoard;
-        zlJadeIo_HandleS* h = BoardTests.OpenBoard();
+        zlJadeIo_HandleS* h = OpenBoard();
         Module1.halApi->vco_freq_hz = 1e9;
         Module1.evalBoard = h;
         // OC1 divides the VCO by 100, OC2 by 40.
@@ -31,25 +26,32 @@ public unsafe class PhaseMeasureTests
         Module1.zlJadeIo_DutRegWrite(h, 0x201, 3, div);
         div[0] = 40;
         Module1.zlJadeIo_DutRegWrite(h, 0x211, 3, div);
-        using (PhaseMeasureForm form = new PhaseMeasureForm()) {
-            Invoke(form, "PhaseMeasureForm_Load");
-            Field<ComboBox>(form, "signalACmbBox").SelectedIndex = 3;
-            Field<ComboBox>(form, "signalBCmbBox").SelectedIndex = 4;
-            Assert.False(Field<Button>(form, "startButton").Enabled);
-            Field<ComboBox>(form, "timeBaseCmbBox").SelectedIndex = 1;
-            Assert.True(Field<Button>(form, "startButton").Enabled);
-            Assert.Equal("2.000 ns", Field<Label>(form, "txtTimeBasePeriod").Text);
-            TextBox result = Field<TextBox>(form, "measurementTextBox");
-            Invoke(form, "startButton_Click");
-            Assert.Equal("-60.000", result.Text);
-            Field<CheckBox>(form, "signalBInvertChkBox").Checked = true;
-            Invoke(form, "startButton_Click");
-            Assert.Equal("-80.000", result.Text);
-            Invoke(form, "resetButton_Click");
-            Assert.Equal("", result.Text);
+        try {
+            using (PhaseMeasureForm form = new PhaseMeasureForm()) {
+                Invoke(form, "PhaseMeasureForm_Load");
+                Field<ComboBox>(form, "signalACmbBox").SelectedIndex = 3;
+                Field<ComboBox>(form, "signalBCmbBox").SelectedIndex = 4;
+                Assert.False(Field<Button>(form, "startButton").Enabled);
+                Field<ComboBox>(form, "timeBaseCmbBox").SelectedIndex = 1;
+                Assert.True(Field<Button>(form, "startButton").Enabled);
+                Assert.Equal("2.000 ns", Field<Label>(form, "txtTimeBasePeriod").Text);
+                TextBox result = Field<TextBox>(form, "measurementTextBox");
+                Invoke(form, "startButton_Click");
+                Assert.Equal("-60.000", result.Text);
+                // The HAL's VCO changes while the form is open: Start scales by the period it gives now.
+                Module1.halApi->vco_freq_hz = 2e9;
+                Field<CheckBox>(form, "signalBInvertChkBox").Checked = true;
+                Invoke(form, "startButton_Click");
+                Assert.Equal("-40.000", result.Text);
+                Assert.Equal("1.000 ns", Field<Label>(form, "txtTimeBasePeriod").Text);
+                Invoke(form, "resetButton_Click");
+                Assert.Equal("", result.Text);
+            }
         }
-        Module1.evalBoard = savedBoard;
-        Module1.halApi->vco_freq_hz = savedVco;
-        BoardTests.CloseBoard(h);
+        finally {
+            Module1.evalBoard = savedBoard;
+            Module1.halApi->vco_freq_hz = savedVco;
+            CloseBoard(h);
+        }
     }
 }

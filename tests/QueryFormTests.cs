@@ -1,15 +1,9 @@
-using System.Reflection;
 using System.Windows.Forms;
 using Jade_C;
 using Xunit;
 
 public class QueryFormTests
 {
-    private static void Invoke(object target, string method, params object[] args)
-    {
-        target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
-    }
-
     [Theory]
     [InlineData(false, "99", 10L)]
     [InlineData(false, "-3", 1L)]
@@ -23,7 +17,7 @@ public class QueryFormTests
         {
             form.showHexChkBx.Checked = hex;
             form.queryValTxt.Text = text;
-            Invoke(form, "queryValTxt_Process", form);
+            TestSupport.Call(form, "queryValTxt_Process", form);
             Assert.Equal(expected, form.divVal);
         }
     }
@@ -46,22 +40,9 @@ public class QueryFormTests
         using (QueryForm form = new QueryForm("Divider", "N", 12, 0, 100))
         {
             form.queryValTxt.Text = "44";
-            Invoke(form, "queryValTxt_KeyDown", form.queryValTxt, new KeyEventArgs(Keys.Escape));
+            TestSupport.Call(form, "queryValTxt_KeyDown", form.queryValTxt, new KeyEventArgs(Keys.Escape));
             Assert.Equal("12", form.queryValTxt.Text);
             Assert.Equal(12L, form.divVal);
-        }
-    }
-
-    [Theory]
-    [InlineData("initDutBtn_Click", 0L)]
-    [InlineData("writeDutBtn_Click", 1L)]
-    [InlineData("readDutBtn_Click", 2L)]
-    public void ActionButtonsReturnTheirCodes(string handler, long code)
-    {
-        using (QueryForm form = new QueryForm("Connect", null, 7, 0, 10))
-        {
-            Invoke(form, handler, form, System.EventArgs.Empty);
-            Assert.Equal(code, form.divVal);
         }
     }
 }

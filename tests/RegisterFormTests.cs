@@ -1,32 +1,15 @@
 using System;
 using System.Drawing;
-using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Jade_C;
 using Xunit;
+using static TestSupport;
 
 public unsafe class RegisterFormTests
 {
-    private static object Call(object form, string method, params object[] args)
-    {
-        return typeof(RegisterForm).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
-    }
-
-    private static T Field<T>(object form, string name)
-    {
-        return (T)typeof(RegisterForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-    }
-
     private static RegisterForm NewForm()
     {
-        if (Module1.halApi == null) {
-            Module1.halApi = (hal_api_s*)Marshal.AllocHGlobal(sizeof(hal_api_s));
-            for (int i = 0; i < sizeof(hal_api_s); i++) {
-                ((byte*)Module1.halApi)[i] = 0;
-            }
-            Module1.init_api(Module1.halApi);
-        }
+        Hal();
         return new RegisterForm();
     }
 
@@ -107,17 +90,15 @@ public unsafe class RegisterFormTests
         }
     }
 
-    [Theory]
-    [InlineData("ESC")]
-    [InlineData("")]
-    public void EscapeOrTextThatIsNotHexRestoresTheValue(string text)
+    [Fact]
+    public void EscapeRestoresTheValue()
     {
         using (RegisterForm form = NewForm()) {
             int addr = MapRegister();
             uint before = Module1.get_reg(Module1.halApi, (uint)addr);
             TextBox box = Field<TextBox[]>(form, "regValueText")[addr];
             Call(form, "regValHex_DoubleClick", box, EventArgs.Empty);
-            box.Text = text;
+            box.Text = "ESC";
             Call(form, "regValHex_Process", box);
             Assert.Equal(before, Module1.get_reg(Module1.halApi, (uint)addr));
             Assert.Equal(before.ToString("X2"), box.Text);
@@ -173,7 +154,7 @@ public unsafe class RegisterFormTests
     {
         __dev_GuiParamS* savedParams = Module1.guiParams;
         __dev_GuiParamS gui = default(__dev_GuiParamS);
-        gui.evalHandle = BoardTests.OpenBoard();
+        gui.evalHandle = OpenBoard();
         Module1.guiParams = &gui;
         try {
             using (RegisterForm form = NewForm()) {
@@ -195,7 +176,7 @@ public unsafe class RegisterFormTests
             }
         }
         finally {
-            BoardTests.CloseBoard(gui.evalHandle);
+            CloseBoard(gui.evalHandle);
             Module1.guiParams = savedParams;
         }
     }

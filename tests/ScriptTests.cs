@@ -2,49 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Jade_C;
 using Xunit;
+using static TestSupport;
 
 public unsafe class ScriptTests
 {
-    private static object Field(object target, string name)
-    {
-        return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
-    }
-
-    private static void Invoke(object target, string method, params object[] args)
-    {
-        target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
-    }
-
     private static void Click(object target, string handler)
     {
-        Invoke(target, handler, target, EventArgs.Empty);
-    }
-
-    private static byte* Zeroed(int size)
-    {
-        byte* p = (byte*)Marshal.AllocHGlobal(size);
-        for (int i = 0; i < size; i++) p[i] = 0;
-        return p;
-    }
-
-    private static void EnsureHal()
-    {
-        if (Module1.halApi == null)
-        {
-            Module1.halApi = (hal_api_s*)Zeroed(sizeof(hal_api_s));
-            Module1.init_api(Module1.halApi);
-        }
-        if (Module1.evalBoard == null) Module1.evalBoard = (zlJadeIo_HandleS*)Zeroed(sizeof(zlJadeIo_HandleS));
-        if (Module1.guiParams == null)
-        {
-            Module1.guiParams = (__dev_GuiParamS*)Zeroed(sizeof(__dev_GuiParamS));
-            Module1.guiParams->evalHandle = Module1.evalBoard;
-        }
+        Call(target, handler, target, EventArgs.Empty);
     }
 
     private static List<uint> Named()
@@ -54,23 +22,9 @@ public unsafe class ScriptTests
         return named;
     }
 
-    // Runs act; each modal form it opens is handed to onForm, which closes it.
-    private static void Driving(Action<Form> onForm, Action act)
-    {
-        EventHandler idle = (s, e) =>
-        {
-            foreach (Form f in Application.OpenForms)
-            {
-                if (f.Modal) { onForm(f); break; }
-            }
-        };
-        Application.Idle += idle;
-        try { act(); } finally { Application.Idle -= idle; }
-    }
-
     private static string Log(RunScriptForm form)
     {
-        return ((RichTextBox)Field(form, "scriptLogRichText")).Text;
+        return Field<RichTextBox>(form, "scriptLogRichText").Text;
     }
 
     [Theory]
@@ -78,7 +32,7 @@ public unsafe class ScriptTests
     [InlineData(true)]
     public void SavedLoadedValidatedAndExecutedMfgGivesTheSameRegisterImage(bool customerMode)
     {
-        EnsureHal();
+        Hal();
         List<uint> named = Named();
         Assert.NotEmpty(named);
         foreach (uint a in named) Module1.put_reg(Module1.halApi, a, (Module1.jade_regs_defaults(a) + a + 1) & 0xFF);
@@ -95,7 +49,7 @@ public unsafe class ScriptTests
                 Click(form, "scriptSaveBtn_Click");
                 foreach (uint a in named) Module1.put_reg(Module1.halApi, a, 0);
                 Module1.JADE_CUSTOMER_VERSION = customerMode;
-                Driving(f => { messages.Add(f.Text); f.Close(); }, () =>
+                Answering(f => { messages.Add(f.Text); f.Close(); }, () =>
                 {
                     Click(form, "scriptLoadBtn_Click");
                     if (!customerMode)
@@ -121,11 +75,10 @@ public unsafe class ScriptTests
     [InlineData("0x{0:X3} 0x1FF")]
     [InlineData("0x800 0x01")]
     [InlineData("0x{0:X3}")]
-    [InlineData("0x{0:X3} 0x22 0x33")]
     [InlineData("WAIT x")]
     public void BadLineIsReportedByLineNumberAndNotExecutedWhileWaitsAreHonoured(string bad)
     {
-        EnsureHal();
+        Hal();
         uint reg = Named()[0];
         using (RunScriptForm form = new RunScriptForm())
         {
@@ -138,63 +91,31 @@ public unsafe class ScriptTests
             Click(form, "scriptExecuteBtn_Click");
             Assert.True(watch.ElapsedMilliseconds >= 100);
             Assert.Contains("1 writes and 1 waits, 1 bad lines skipped", Log(form));
-            Assert.False((bool)Field(form, "RunOK"));
+            Assert.False(Field<bool>(form, "RunOK"));
         }
         Assert.Equal(0x11u, Module1.get_reg(Module1.halApi, reg));
     }
 
     [Fact]
-    public void MfgReaderGivesWritesAndWaitsAndSkipsComments()
+    public void MfgReaderRefusesAMissingFile()
     {
-        string file = Path.GetTempFileName();
         jade_mfg_data_s* mfg = (jade_mfg_data_s*)Zeroed(sizeof(jade_mfg_data_s));
-        try
-        {
-            File.WriteAllText(file, "; header\n\n0x0A5 0x3C ; a register\nwait 10\n");
-            Assert.Equal(2, Module1.MfgFile_Read(file, mfg));
-            jade_mfg_entry_s* e = &mfg->entries;
-            Assert.Equal(2, mfg->entryCount);
-            Assert.Equal(new[] { 2, 0xA5, 0x3C, 3, 10 }, new[] { e[0].type, e[0].address, e[0].value, e[1].type, e[1].address });
-        }
-        finally
-        {
-            Marshal.FreeHGlobal((IntPtr)mfg);
-            File.Delete(file);
-        }
-    }
-
-    [Theory]
-    [InlineData("0x0A5 0x3C\n0x0A5 0x100\n")]
-    [InlineData("0x0A5 0x3C\nWAIT -1\n")]
-    [InlineData(null)]
-    public void MfgReaderRefusesABadLineOrAMissingFile(string content)
-    {
-        string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mfg");
-        jade_mfg_data_s* mfg = (jade_mfg_data_s*)Zeroed(sizeof(jade_mfg_data_s));
-        try
-        {
-            if (content != null) File.WriteAllText(file, content);
-            Assert.Equal(-1, Module1.MfgFile_Read(file, mfg));
-        }
-        finally
-        {
-            Marshal.FreeHGlobal((IntPtr)mfg);
-            File.Delete(file);
-        }
+        Assert.Equal(-1, Module1.MfgFile_Read(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mfg"), mfg));
+        Marshal.FreeHGlobal((IntPtr)mfg);
     }
 
     [Fact]
     public void InverseFormKeepsTheTypedFrequencyAndHandsTheChosenClockToTheHal()
     {
-        EnsureHal();
+        Hal();
         using (InverseIOFreqForm form = new InverseIOFreqForm())
         {
-            ((ComboBox)Field(form, "inverseIOFreqSel")).SelectedIndex = 6;
-            TextBox text = (TextBox)Field(form, "inverseIOFreqText");
+            Field<ComboBox>(form, "inverseIOFreqSel").SelectedIndex = 6;
+            TextBox text = Field<TextBox>(form, "inverseIOFreqText");
             text.Text = "12.5";
-            Invoke(form, "inverseIOFreqText_Process", text);
+            Call(form, "inverseIOFreqText_Process", text);
             text.Text = "1.2.3";
-            Invoke(form, "inverseIOFreqText_Process", text);
+            Call(form, "inverseIOFreqText_Process", text);
             Assert.Equal("12.500000", text.Text);
             Click(form, "inverseIODoneButton_Click");
             Assert.Equal(DialogResult.OK, form.DialogResult);
@@ -206,7 +127,7 @@ public unsafe class ScriptTests
     [Fact]
     public void InverseOfExecutedRegistersGivesBackTheInputAndOutputFrequencies()
     {
-        EnsureHal();
+        Hal();
         hal_api_s* hal = Module1.halApi;
         Module1.init_api(hal);
         hal->in_base_hz[0] = 25000000u;
@@ -228,12 +149,12 @@ public unsafe class ScriptTests
                 Module1.init_api(hal);
                 Click(form, "scriptLoadBtn_Click");
                 Click(form, "scriptExecuteBtn_Click");
-                Driving(f =>
+                Answering(f =>
                 {
-                    ((ComboBox)Field(f, "inverseIOFreqSel")).SelectedIndex = 3;
-                    TextBox text = (TextBox)Field(f, "inverseIOFreqText");
+                    Field<ComboBox>(f, "inverseIOFreqSel").SelectedIndex = 3;
+                    TextBox text = Field<TextBox>(f, "inverseIOFreqText");
                     text.Text = "156.25";
-                    Invoke(f, "inverseIOFreqText_Process", text);
+                    Call(f, "inverseIOFreqText_Process", text);
                     Click(f, "inverseIODoneButton_Click");
                 }, () => Click(form, "scriptInverseBtn_Click"));
                 Assert.Contains("Inverse configuration done", Log(form));

@@ -1,24 +1,13 @@
 using System;
+using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Jade_C;
 using Xunit;
+using static TestSupport;
 
 public unsafe class StartTests
 {
-    private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
-    private static T Field<T>(object target, string name)
-    {
-        return (T)target.GetType().GetField(name, Any).GetValue(target);
-    }
-
-    private static void Call(object target, string method, params object[] args)
-    {
-        target.GetType().GetMethod(method, Any, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(target, args);
-    }
-
     private static InputClockPanel Ic(MainForm form, int index)
     {
         return Field<InputClockPanel[]>(form, "inputPanels")[index];
@@ -110,7 +99,7 @@ public unsafe class StartTests
             Type(calc, Field<TextBox>(calc, "numTextBox"), "FrequencyCalcText_KeyDown", "5*5");
             Type(calc, Field<TextBox>(calc, "denTextBox"), "FrequencyCalcText_KeyDown", "4");
             Assert.Equal("156.250000", Field<TextBox>(calc, "resultTextBox").Text);
-            ic1.GetType().GetField("inputFreqCalcForm", Any).SetValue(ic1, calc);
+            SetField(ic1, "inputFreqCalcForm", calc);
             Call(ic1, "CalcFreq_LoadClicked", calc.loadButton, EventArgs.Empty);
             Assert.Equal(25000000u, Module1.halApi->in_base_hz[0]);
             Assert.Equal(25u, Module1.halApi->in_num[0]);
@@ -135,6 +124,9 @@ public unsafe class StartTests
             Assert.Equal(150u, Module1.get_reg(Module1.halApi, 0x115));
             Assert.Equal(0x44u, Module1.get_reg(Module1.halApi, 0x114) & 0x4Cu);
             Assert.Equal(Module1.halApi->in_hs_div[1].ToString(), Field<TextBox>(config, "highSpeedDivTextBox").Text);
+            // An accept threshold above the reject threshold (200) is refused by CALC EXPERT and not built.
+            Assert.StartsWith("ERROR IC2", MessageShown(() => Field<NumericUpDown>(config, "ppmAccThresNumUD").Value = 300));
+            Assert.Equal(150u, Module1.get_reg(Module1.halApi, 0x115));
         }
     }
 
@@ -188,28 +180,67 @@ public unsafe class StartTests
         Assert.Equal(0, Module1.zlJadeIo_DutRegWrite(Module1.evalBoard, regAddr, 1, &regValue));
     }
 
+    // Board > Connect, answering its dialog with one of its action buttons.
+    private static void Connect(MainForm form, Func<QueryForm, Button> action)
+    {
+        Answering(f => action((QueryForm)f).PerformClick(), () => Field<ToolStripMenuItem>(form, "connectMenuItem").PerformClick());
+        Assert.True(Module1.zljadeio_BoardConnected(Module1.evalBoard));
+    }
+
     [Fact]
-    public void ConnectedWriteReadAndInitialiseMoveRegistersBetweenGuiAndDut()
+    public void ConnectThenWriteReadOrInitialiseMovesRegistersBetweenGuiAndDut()
     {
         using (MainForm form = new MainForm())
         {
-            Assert.True(form.BoardConnect());
+            ToolStripMenuItem disconnect = Field<ToolStripMenuItem>(form, "disconnectMenuItem");
             try
             {
+                Assert.False(disconnect.Enabled);
                 Module1.put_reg(Module1.halApi, 0x105, 0x5A);
-                Assert.True(form.DutRegistersWrite(false));
+                Connect(form, q => q.writeDutBtn);
                 Assert.Equal(0x5A, DutReg(0x105));
                 DutRegSet(0x107, 0x33);
-                Assert.True(form.DutRegistersRead());
+                disconnect.PerformClick();
+                Assert.False(disconnect.Enabled);
+                Connect(form, q => q.readDutBtn);
                 Assert.Equal(0x33u, Module1.get_reg(Module1.halApi, 0x107));
-                Assert.True(form.DutInitialize());
+                disconnect.PerformClick();
+                Connect(form, q => q.initDutBtn);
                 Assert.Equal(Module1.jade_regs_defaults(0x105), DutReg(0x105));
                 Assert.Equal(Module1.jade_regs_defaults(0x107), (byte)Module1.get_reg(Module1.halApi, 0x107));
             }
             finally
             {
-                Assert.True(form.BoardDisconnect());
+                disconnect.PerformClick();
             }
+            Assert.False(Module1.zljadeio_BoardConnected(Module1.evalBoard));
+        }
+    }
+
+    [Fact]
+    public void SaveConfigurationWritesEveryNamedRegisterOfTheImage()
+    {
+        string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".cfg");
+        using (MainForm form = new MainForm())
+        {
+            Module1.put_reg(Module1.halApi, 0x105, 0x5A);
+            // The save dialog (Mono's): its file name box, then Save.
+            Answering(f =>
+            {
+                f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*")).Text = file;
+                f.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+            }, () => Field<ToolStripMenuItem>(form, "saveConfigMenuItem").PerformClick());
+        }
+        try
+        {
+            string[] lines = File.ReadAllLines(file).Where(l => l.StartsWith("0x")).ToArray();
+            Assert.Equal(Enumerable.Range(0, 2048).Count(a => Module1.jade_reg_name((uint)a) != null), lines.Length);
+            Assert.Contains("0x105    0x5A    IC1_PPM_ACC_0", lines);
+            Assert.Contains("0x009    0x11    GLOBAL_CTRL", lines);
+        }
+        finally
+        {
+            File.Delete(file);
         }
     }
 
