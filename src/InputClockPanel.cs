@@ -354,6 +354,7 @@ namespace Jade_C
             this.inputFreqCalcForm.Text = "Calculate IC" + (this.inClkIndex + 1) + " Frequency";
             this.inputFreqCalcForm.loadButton.Click += this.CalcFreq_LoadClicked;
             this.inputFreqCalcForm.ShowDialog();
+            this.inputFreqCalcForm.Dispose();
         }
 
 

@@ -172,6 +172,7 @@ namespace Jade_C
             this.freqCalform.Text = "Calculate IO Frequency";
             this.freqCalform.loadButton.Click += this.inverseIOFracButton_LoadClicked;
             this.freqCalform.ShowDialog();
+            this.freqCalform.Dispose();
         }
 
 
@@ -187,9 +188,9 @@ namespace Jade_C
             this.freqN = lealForm.loadedNum32;
             this.freqM = lealForm.loadedDen32;
 
-            // The result is in MHz: 25000000 Hz * 1e-6 * 4 / 1 = 100.000000. A zero freqM gives a
-            // floating-point divide, not an exception.
-            double mult = this.freqF * 1e-6 * this.freqN / this.freqM;
+            // The result is in MHz: 25000000 Hz * 1e-6 * 4 / 1 = 100.000000. A zero freqM gives 0,
+            // as the calculator shows it.
+            double mult = this.freqM == 0u ? 0.0 : this.freqF * 1e-6 * this.freqN / this.freqM;
 
             this.inverseIOFreqText.Text = mult.ToString("F6");
         }

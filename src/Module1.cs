@@ -2685,7 +2685,7 @@ internal partial class Module1 {
         if (e.KeyChar == '\r') {
             control.BackColor = SystemColors.Window;
             if (control.Text == "") {
-                control.Text = control.ToString();
+                control.Text = ((NumericUpDown)control).Value.ToString();
             }
         }
 
@@ -2777,6 +2777,9 @@ internal partial class Module1 {
                 e.Handled = true;
             }
         }
+        else {
+            e.Handled = true;
+        }
 
         return isValid;
     }
@@ -2852,6 +2855,8 @@ internal partial class Module1 {
             source++;
             outChar++;
         } while (current != 0);
+
+        Marshal.FreeHGlobal(ansiString);
 
         return true;
     }
@@ -3434,7 +3439,7 @@ internal partial class Module1 {
                         }
                         catch (System.OutOfMemoryException) {
                             // If that allocation fails, a much smaller growth is tried.
-                            System.IntPtr newBlock = Marshal.ReAllocHGlobal(new System.IntPtr(begin), new System.IntPtr((int)(*__pexit_list_size * 4u + 8u)));
+                            System.IntPtr newBlock = Marshal.ReAllocHGlobal(new System.IntPtr(begin), new System.IntPtr((int)(*__pexit_list_size * 4u + 16u)));
                             end = (delegate*<void>*)((nint)newBlock.ToPointer() - (nint)begin + (nint)end);
                             begin = (delegate*<void>*)newBlock.ToPointer();
                             *__pexit_list_size = *__pexit_list_size + 4u;

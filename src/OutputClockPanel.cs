@@ -135,7 +135,7 @@ namespace Jade_C
 			double ratio = pFreqHz / nFreqHz;
 			uint ratio_int = (uint)ratio;
 			double ratio_float = ratio - ratio_int;
-			if (ratio_float == 0.0 | ratio_float < 0.0000001) {
+			if (ratio_float == 0.0 | ratio_float < 0.000001) {
 				return ratio_int;
 			} else if (ratio_float > 0.999999) {
 				return 1 + ratio_int;
@@ -220,7 +220,7 @@ namespace Jade_C
 		{
 			hal_api_s* hal = Module1.halApi;
 			if (Module1.OutputUsesN(hal->out_format[outIndex])) {
-				hal->out_n_freq_hz[outIndex] = hal->out_p_freq_hz[outIndex] / hal->out_n_div[outIndex];
+				hal->out_n_freq_hz[outIndex] = hal->out_n_div[outIndex] != 0u ? hal->out_p_freq_hz[outIndex] / hal->out_n_div[outIndex] : 0.0;
 			}
 			return Module1.HalUtil_ChangesApply(false);
 		}
@@ -298,6 +298,7 @@ namespace Jade_C
 			outputFreqCalcForm.Text = "Calculate OC" + (outClkIndex + 1) + "P Frequency";
 			outputFreqCalcForm.loadButton.Click += outPFreqCalc_LoadClicked;
 			outputFreqCalcForm.ShowDialog();
+			outputFreqCalcForm.Dispose();
 		}
 
 		private unsafe void outPFreqCalc_LoadClicked(object sender, EventArgs e)
@@ -312,6 +313,7 @@ namespace Jade_C
 		{
 			QueryForm queryForm = new QueryForm("OC" + (outClkIndex + 1) + " N Divider", "P / N", Module1.halApi->out_n_div[outClkIndex], outNDivMin, outNDivMax);
 			queryForm.ShowDialog();
+			queryForm.Dispose();
 			outNFreqDiv_Set(queryForm.divVal);
 		}
 

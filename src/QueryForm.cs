@@ -18,11 +18,11 @@ namespace Jade_C
 			divVal = initialVal;
 			minVal = min;
 			maxVal = max;
-			// An out-of-range start value shows an error and closes the form, but the rest of
-			// setup still runs.
+			// An out-of-range start value shows an error and closes the form as soon as it is
+			// loaded, but the rest of setup still runs.
 			if (max < min || initialVal > max || initialVal < min) {
 				MessageBox.Show("Initial value (" + initialVal.ToString("D") + ") outside MIN(" + min.ToString("D") + ") to MAX(" + max.ToString("D") + ") range!", "Query Value Error");
-				Close();
+				Load += delegate { Close(); };
 			}
 			if (caption != null) {
 				this.Text = caption;
@@ -89,15 +89,12 @@ namespace Jade_C
 					newVal = parsedVal;
 				}
 			} else if (showHexChkBx.Checked == true && long.TryParse(queryValTxt.Text, NumberStyles.HexNumber, CultureInfo.CurrentCulture, out parsedVal)) {
-				// In hex mode a parsed zero is ignored and the previous value kept.
-				if (parsedVal != 0L) {
-					if (parsedVal < minVal) {
-						newVal = minVal;
-					} else if (parsedVal > maxVal) {
-						newVal = maxVal;
-					} else {
-						newVal = parsedVal;
-					}
+				if (parsedVal < minVal) {
+					newVal = minVal;
+				} else if (parsedVal > maxVal) {
+					newVal = maxVal;
+				} else {
+					newVal = parsedVal;
 				}
 			}
 			divVal = newVal;

@@ -102,6 +102,18 @@ public unsafe class OutputClockTests : IDisposable
     }
 
     [Fact]
+    public void NDividerOutsideTheQueryRangeIsToldAndTheQueryClosesAtOnce()
+    {
+        Module1.halApi->out_n_div[0] = 0;
+        string shown = "";
+        TestSupport.Answering(f => { shown += f.GetType().Name + ":" + f.Text + ";"; f.Close(); },
+                              () => Invoke("outNFreqDiv_Click", null, EventArgs.Empty));
+        Assert.StartsWith("MessageBoxForm:Query Value Error;", shown);
+        Assert.DoesNotContain("QueryForm", shown);
+        Assert.Equal("0.000000", panel.outNFreq.Text);
+    }
+
+    [Fact]
     public void FormatWithoutNReachesTheHalAndClearsAndLocksTheNFrequency()
     {
         ComboBox format = Field<ComboBox>("outFormatCmbBx");

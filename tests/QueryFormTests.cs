@@ -10,7 +10,7 @@ public class QueryFormTests
     [InlineData(false, "7", 7L)]
     [InlineData(false, "x", 5L)]
     [InlineData(true, "A", 10L)]
-    [InlineData(true, "0", 5L)]
+    [InlineData(true, "0", 1L)]
     public void ProcessClampsToTheRangeAndKeepsTheValueOnBadText(bool hex, string text, long expected)
     {
         using (QueryForm form = new QueryForm("Divider", "N", 5, 1, 10))
