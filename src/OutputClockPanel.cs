@@ -313,8 +313,8 @@ namespace Jade_C
 		{
 			QueryForm queryForm = new QueryForm("OC" + (outClkIndex + 1) + " N Divider", "P / N", Module1.halApi->out_n_div[outClkIndex], outNDivMin, outNDivMax);
 			queryForm.ShowDialog();
-			queryForm.Dispose();
 			outNFreqDiv_Set(queryForm.divVal);
+			queryForm.Dispose();
 		}
 
 		/// <summary>The N divider the QueryForm gave: P / divVal becomes N.</summary>
